@@ -1,0 +1,235 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Net;
+using System.Windows.Forms;
+
+namespace DRADAVAN
+{
+	/// <summary>
+	/// Shared static state: the URL, the last fetched or loaded page and the proxy setting live
+	/// here, so every command reads and overwrites the same page.
+	/// </summary>
+	public static class HTML
+	{
+		public static WebClient m_WebClient;
+
+		public static string m_URL = "";
+		public static string m_HtmlString = "";
+		public static string m_ProxyServer = "";
+
+		public static string AddHttpPrefix(string theURL)
+		{
+			if (Regex.IsMatch(theURL, "http://", RegexOptions.IgnoreCase)) return theURL;
+			if (Regex.IsMatch(theURL, "https://", RegexOptions.IgnoreCase)) return theURL;
+
+			return "http://" + theURL;
+		}
+
+		/// <summary>
+		/// Fetches m_URL and appends the URL line, any error text and the page to the result; it
+		/// returns APP_OK even when the download throws.
+		/// </summary>
+		public static AppErrorCode HTML_Get(ref string theResultString)
+		{
+			String theURL = AddHttpPrefix(m_URL);
+
+			if (m_ProxyServer.Length > 0)
+			{
+
+			}
+			else
+			{
+
+			}
+			theResultString = theResultString + (string.Format("URL={0}\r\n", theURL));
+
+			// One WebClient is created on first use and then reused for every later call.
+			if (m_WebClient == null) m_WebClient = new WebClient();
+
+			try
+			{
+				// On failure m_HtmlString keeps its previous value, so the earlier page is
+				// appended after the error message.
+				m_HtmlString = m_WebClient.DownloadString(theURL);
+			}
+			catch (Exception ex)
+			{
+				theResultString = theResultString + (ex.Message + "\r\n");
+			}
+
+			theResultString = theResultString + (m_HtmlString);
+
+			return AppErrorCode.APP_OK;
+		}
+
+		/// <summary>
+		/// Echoes the current URL and the page held in memory without fetching anything.
+		/// </summary>
+		public static AppErrorCode HTML_Show(ref string theResultString)
+		{
+			theResultString = theResultString + (string.Format("URL={0}\r\n", m_URL));
+			theResultString = theResultString + (m_HtmlString);
+
+			return AppErrorCode.APP_OK;
+		}
+
+		public static AppErrorCode HTML_GetProxy(ref string theResultString)
+		{
+			theResultString = theResultString + (string.Format("URL={0}\r\n", m_URL));
+			theResultString = theResultString + (m_HtmlString);
+
+			return AppErrorCode.APP_OK;
+		}
+
+		/// <summary>
+		/// Returns APP_Error_Exception on any failure, unlike HTML_Get; the body is appended
+		/// straight to the result and not stored in m_HtmlString.
+		/// </summary>
+		public static AppErrorCode HTML_GetHttps(ref string theResultString, string theURL)
+		{
+			byte[] result = new byte[60000];
+
+			theResultString = theResultString + (string.Format("URL={0}\r\n", theURL));
+
+			// A URL without a scheme throws here, outside the try, because no http prefix is
+			// added.
+			Uri httpsAddress = new Uri(theURL);
+			// Create a new 'HttpWebRequest' object to the mentioned URL.
+			WebRequest myhttpWebRequest = WebRequest.Create(httpsAddress);
+
+			// Assign the generic credentials to the web request object.
+			myhttpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
+			try
+			{
+				// Ten second limit, in milliseconds, for getting the response.
+				myhttpWebRequest.Timeout = 10000;
+				// Get the response.
+				WebResponse myWebResponse = myhttpWebRequest.GetResponse();
+
+				theResultString = theResultString + (string.Format("Content length is {0}\r\n", myWebResponse.ContentLength));
+				theResultString = theResultString + (string.Format("Content type is {0}\r\n", myWebResponse.ContentType));
+
+
+				Stream receiveStream = myWebResponse.GetResponseStream();
+
+				// Read the content fully and append it to the result.
+				StreamReader sr = new StreamReader(receiveStream, System.Text.Encoding.UTF8);
+
+
+				theResultString = theResultString + (sr.ReadToEnd());
+
+
+				// Close the response.
+				myWebResponse.Close();
+				sr.Close();
+			}
+			catch (Exception ex)
+			{
+				theResultString = theResultString + (ex.Message);
+				return AppErrorCode.APP_Error_Exception;
+			}
+
+			// Appends whatever page is already held, after the freshly read body.
+			theResultString = theResultString + (m_HtmlString);
+
+			return AppErrorCode.APP_OK;
+		}
+
+		/// <summary>
+		/// Replaces the held page with the chosen file; a cancelled dialog leaves it unchanged and
+		/// returns APP_Error_NoFilename.
+		/// </summary>
+		public static AppErrorCode HTML_Load(ref string theResultString)
+		{
+			OpenFileDialog openFileDialog = new OpenFileDialog();
+			openFileDialog.Filter = "HTML File|*.htm;*.html;*.mht";
+
+			DialogResult theDialogResult = openFileDialog.ShowDialog();
+
+			if (theDialogResult == DialogResult.OK)
+			{
+				string theFilename = openFileDialog.FileName;
+				m_HtmlString = File.ReadAllText(theFilename);
+
+				theResultString = theResultString + (m_HtmlString);
+			}
+			else
+			{
+				return AppErrorCode.APP_Error_NoFilename;
+			}
+
+			return AppErrorCode.APP_OK;
+		}
+
+		/// <summary>
+		/// Writes the held page to the chosen file, overwriting any existing file.
+		/// </summary>
+		public static AppErrorCode HTML_Save(ref string theResultString)
+		{
+			SaveFileDialog openFileDialog = new SaveFileDialog();
+			openFileDialog.Filter = "HTML File|*.htm;*.html;*.mht";
+
+			DialogResult theDialogResult = openFileDialog.ShowDialog();
+
+			if (theDialogResult == DialogResult.OK)
+			{
+				string theFilename = openFileDialog.FileName;
+				File.WriteAllText(theFilename, m_HtmlString);
+			}
+			else
+			{
+				return AppErrorCode.APP_Error_NoFilename;
+			}
+
+			return AppErrorCode.APP_OK;
+		}
+
+		/// <summary>
+		/// Private overload of the same fetch, taking its URL from m_URL instead of a parameter.
+		/// </summary>
+		static AppErrorCode HTML_GetHttps(ref string theResult)
+		{
+			AppErrorCode theResultMessage = AppErrorCode.APP_OK;
+			byte[] result = new byte[60000];
+
+			theResult = theResult + (string.Format("URL={0}\r\n", m_URL));
+
+			Uri httpsAddress = new Uri(m_URL);
+			// Create a new 'HttpWebRequest' object to the mentioned URL.
+			WebRequest myhttpWebRequest = WebRequest.Create(httpsAddress);
+
+			// Assign the generic credentials to the web request object.
+			myhttpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
+			try
+			{
+				myhttpWebRequest.Timeout = 10000;
+				// Get the response.
+				WebResponse myWebResponse = myhttpWebRequest.GetResponse();
+
+				theResult = theResult + (string.Format("Content length is {0}\r\n", myWebResponse.ContentLength));
+				theResult = theResult + (string.Format("Content type is {0}\r\n", myWebResponse.ContentType));
+
+				Stream receiveStream = myWebResponse.GetResponseStream();
+
+				// Read the content fully and append it to the result.
+				StreamReader sr = new StreamReader(receiveStream, System.Text.Encoding.UTF8);
+
+				theResult = theResult + (sr.ReadToEnd());
+
+				// Close the response.
+				myWebResponse.Close();
+				sr.Close();
+			}
+			catch (Exception ex)
+			{
+				theResult = theResult + (ex.Message);
+				return AppErrorCode.APP_Error_Exception;
+			}
+
+			theResult = theResult + (m_HtmlString);
+
+			return theResultMessage;
+		}
+	}
+}
