@@ -334,7 +334,7 @@ namespace PelnoDex
 				myDisplayText = string.Format("Status: File Selected: {0}", myFilename);
 
 				// Only the file name is stored, not its directory.
-				Globals.ConfigFile.SetParameter("ConfigFile", "SchemaConfigFilename", Path.GetFileName(myFilename), true);
+				Globals.ConfigFile.SetParameter("Schema", "SchemaConfigFilename", Path.GetFileName(myFilename), true);
 
 				myError = null;
 			}
