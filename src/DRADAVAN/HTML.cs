@@ -34,18 +34,18 @@ namespace DRADAVAN
 		{
 			String theURL = AddHttpPrefix(m_URL);
 
+			// One WebClient is created on first use and then reused for every later call.
+			if (m_WebClient == null) m_WebClient = new WebClient();
+
 			if (m_ProxyServer.Length > 0)
 			{
-
+				m_WebClient.Proxy = new WebProxy(AddHttpPrefix(m_ProxyServer));
 			}
 			else
 			{
-
+				m_WebClient.Proxy = WebRequest.DefaultWebProxy;
 			}
 			theResultString = theResultString + (string.Format("URL={0}\r\n", theURL));
-
-			// One WebClient is created on first use and then reused for every later call.
-			if (m_WebClient == null) m_WebClient = new WebClient();
 
 			try
 			{

@@ -61,11 +61,22 @@ namespace PelnoDex
         }
 
         /// <summary>
-        /// The body is empty, so theResult comes back unchanged for every UpdateAction.
+        /// Applies LogSynthesis.UpdateField with theUpdateAction to sample old and new values and
+        /// appends one line with the action and each result.
         /// </summary>
         public static void TestVariantHelper(ref String theResult, UpdateAction theUpdateAction)
         {
-            return;
+            string[,] mySamples = { { "", "NEW" }, { "OLD", "" }, { "OLD", "NEW" } };
+
+            theResult = theResult + String.Format("{0,-7}", theUpdateAction);
+            for (int i = 0; i < mySamples.GetLength(0); i++)
+            {
+                string myOld = mySamples[i, 0];
+                string myNew = mySamples[i, 1];
+                LogSynthesis.UpdateField(ref myOld, ref myNew, theUpdateAction);
+                theResult = theResult + String.Format(" ['{0}'+'{1}' = '{2}']", mySamples[i, 0], mySamples[i, 1], myOld);
+            }
+            theResult = theResult + "\r\n";
         }
 
         /// <summary>
