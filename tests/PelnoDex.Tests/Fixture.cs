@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DRADAVAN;
 using PelnoDex;
@@ -8,15 +11,29 @@ using PelnoDex;
 namespace PelnoDex.Tests
 {
 	/// <summary>
-	/// Creates the window as the program does and reaches its private parts.
+	/// Creates the window as the program does, reaches its private parts and answers its dialogs.
 	/// </summary>
 	static class Fixture
 	{
+		public static readonly string RepoRoot;
+		public static readonly string StubLog = Path.Combine(Path.GetTempPath(), "pelnodex-test-stubs.log");
+
+		static Fixture()
+		{
+			DirectoryInfo myDirectory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!Directory.Exists(Path.Combine(myDirectory.FullName, "stubs"))) myDirectory = myDirectory.Parent;
+			RepoRoot = myDirectory.FullName;
+			// The stand-ins for Notepad, Excel and the help browser, as the README's start puts them.
+			Environment.SetEnvironmentVariable("PATH", Path.Combine(RepoRoot, "stubs", "bin") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+			Environment.SetEnvironmentVariable("PELNODEX_STUB_LOG", StubLog);
+		}
+
 		public static void ResetSettings()
 		{
 			new Globals(0);
 			Globals.ConfigFile.Reset();
 			Globals.Journal.Filename = "";
+			File.Delete(StubLog);
 		}
 
 		public static LogConverter_Form Show()
@@ -29,15 +46,18 @@ namespace PelnoDex.Tests
 
 		public static T Control<T>(Form theForm, string theName) where T : class
 		{
-			FieldInfo myField = theForm.GetType().GetField(theName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-				?? typeof(BasicForm).GetField(theName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			return (T)myField.GetValue(theForm);
+			for (Type myType = theForm.GetType(); myType != null; myType = myType.BaseType)
+			{
+				FieldInfo myField = myType.GetField(theName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (myField != null) return (T)myField.GetValue(theForm);
+			}
+			throw new ArgumentException(theName);
 		}
 
-		public static void Invoke(object theTarget, string theMethod, params object[] theArguments)
+		public static object Invoke(object theTarget, string theMethod, params object[] theArguments)
 		{
 			MethodInfo myMethod = theTarget.GetType().GetMethod(theMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			myMethod.Invoke(theTarget, theArguments);
+			return myMethod.Invoke(theTarget, theArguments);
 		}
 
 		public static void Click(Form theForm, string theHandler)
@@ -55,6 +75,56 @@ namespace PelnoDex.Tests
 			string myDirectory = Path.Combine(Path.GetTempPath(), "PelnoDexTests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(myDirectory);
 			return myDirectory;
+		}
+
+		/// <summary>
+		/// Answers the modal dialogs that open next, in order, each with its action.
+		/// </summary>
+		public static void AnswerDialogs(params Action<Form>[] theAnswers)
+		{
+			Queue<Action<Form>> myAnswers = new Queue<Action<Form>>(theAnswers);
+			HashSet<Form> myAnswered = new HashSet<Form>();
+			System.Windows.Forms.Timer myTimer = new System.Windows.Forms.Timer { Interval = 100 };
+			myTimer.Tick += (sender, e) =>
+			{
+				Form myDialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !myAnswered.Contains(f));
+				if (myDialog == null) return;
+				myAnswered.Add(myDialog);
+				myAnswers.Dequeue()(myDialog);
+				if (myAnswers.Count == 0) myTimer.Stop();
+			};
+			myTimer.Start();
+		}
+
+		/// <summary>
+		/// Answers a file dialog with a file name, or cancels it when the name is null.
+		/// </summary>
+		public static Action<Form> FileName(string theFilename)
+		{
+			return myDialog =>
+			{
+				List<Control> myControls = myDialog.Controls.Cast<Control>().ToList();
+				if (theFilename == null)
+				{
+					myControls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+					return;
+				}
+				myControls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = theFilename;
+				myControls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+			};
+		}
+
+		/// <summary>
+		/// Waits for a stand-in to log a line holding theText; returns the log.
+		/// </summary>
+		public static string WaitForStub(string theText)
+		{
+			for (int i = 0; i < 50; i++)
+			{
+				if (File.Exists(StubLog) && File.ReadAllText(StubLog).Contains(theText)) break;
+				Thread.Sleep(100);
+			}
+			return File.Exists(StubLog) ? File.ReadAllText(StubLog) : "";
 		}
 	}
 }
