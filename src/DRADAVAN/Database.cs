@@ -1,38 +1,60 @@
 using System;
-using System.Data;
 using System.Data.OleDb;
+using System.IO;
 
 namespace DRADAVAN
 {
+	/// <summary>
+	/// Opens Access logs and Excel workbooks through OLE DB and names the outcomes.
+	/// </summary>
 	public static class Database
 	{
-		public static DatabaseError Open_Connection_OLEDB(OleDbConnection theConnection, string theFilename) { throw new NotImplementedException(); }
-		public static string DatabaseError_Message(DatabaseError theDatabaseError) { throw new NotImplementedException(); }
-	}
+		/// <summary>
+		/// The ACE OLE DB connection string for an Access (.mdb, .accdb) or Excel (.xlsx) file.
+		/// </summary>
+		internal static string ConnectionString_OLEDB(string theFilename)
+		{
+			string myString = string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};", theFilename);
+			if (string.Equals(Path.GetExtension(theFilename), ".xlsx", StringComparison.OrdinalIgnoreCase))
+				myString += "Extended Properties=\"Excel 12.0 Xml;HDR=YES\";";
+			else
+				myString += "Persist Security Info=False;";
+			return myString;
+		}
 
-	public static class Adapter
-	{
-		public static DatabaseError Load_DataSet(ref string theResult, ref DataSet theDataSet, ref OleDbDataAdapter theAdapter, string theFilename, string theQuery) { throw new NotImplementedException(); }
-		public static DatabaseError Load_DataTable(ref string theResult, ref DataTable theDataTable, string theFilename, string theTableName, string theQuery) { throw new NotImplementedException(); }
-		public static DatabaseError Load_DataRow_From_Database_Using_Query(ref string theResult, ref DataRow theDataRow, string theFilename, string theQuery) { throw new NotImplementedException(); }
-	}
+		/// <summary>
+		/// Sets the connection string for the file and opens the connection.
+		/// </summary>
+		public static DatabaseError Open_Connection_OLEDB(OleDbConnection theConnection, string theFilename)
+		{
+			if (theConnection == null || string.IsNullOrEmpty(theFilename)) return DatabaseError.ArgumentError;
+			try
+			{
+				theConnection.ConnectionString = ConnectionString_OLEDB(theFilename);
+				theConnection.Open();
+			}
+			catch (Exception)
+			{
+				return DatabaseError.DataSourceError;
+			}
+			return DatabaseError.OK;
+		}
 
-	public static class Schema
-	{
-		public static DatabaseError Create_TableSchema_from_ConfigFile(ref string theResult, ref DataTable theDataTable, string theFilename, string theTableName, string theFieldNameColumn, string theDataTypeColumn, string theUnitsColumn, string theTypeCodeColumn) { throw new NotImplementedException(); }
-		public static int SQL_Command(OleDbConnection theConnection, string theSQL) { throw new NotImplementedException(); }
-	}
-
-	public class SymbolTable
-	{
-		public SymbolTable(string theFilename, string theTableName, string theKeyField) { throw new NotImplementedException(); }
-		public bool Contains(string theKey) { throw new NotImplementedException(); }
-		public DataRow this[string theKey] { get { throw new NotImplementedException(); } }
-	}
-
-	public static class LogManager
-	{
-		public static DatabaseError Create_EmptyLog_HRD5(string theFilename) { throw new NotImplementedException(); }
-		public static LogType Get_LogType(string theFilename) { throw new NotImplementedException(); }
+		/// <summary>
+		/// A readable text for each outcome, as shown in the status bar.
+		/// </summary>
+		public static string DatabaseError_Message(DatabaseError theDatabaseError)
+		{
+			switch (theDatabaseError)
+			{
+				case DatabaseError.OK: return "OK";
+				case DatabaseError.ArgumentError: return "Missing or Invalid Argument";
+				case DatabaseError.DataError: return "Data Error: No or Invalid Records";
+				case DatabaseError.DataSetError: return "Data Set Could Not Be Loaded";
+				case DatabaseError.DataSourceError: return "Data Source Could Not Be Opened";
+				case DatabaseError.QueryError: return "Query Could Not Be Run";
+				default: return "Unknown Database Error";
+			}
+		}
 	}
 }
