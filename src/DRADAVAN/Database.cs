@@ -28,6 +28,10 @@ namespace DRADAVAN
 		public SymbolTable(string theFilename, string theTableName, string theKeyField) { throw new NotImplementedException(); }
 		public bool Contains(string theKey) { throw new NotImplementedException(); }
 		public DataRow this[string theKey] { get { throw new NotImplementedException(); } }
+		/// <summary>
+		/// The loaded table, rows in sheet order (ADIF.CreateSection writes fields in this order).
+		/// </summary>
+		public DataTable Table { get { throw new NotImplementedException(); } }
 	}
 
 	public static class LogManager
