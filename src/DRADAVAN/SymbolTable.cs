@@ -11,12 +11,18 @@ namespace DRADAVAN
 	{
 		private readonly Dictionary<string, DataRow> m_Rows = new Dictionary<string, DataRow>();
 
+		/// <summary>
+		/// The loaded table, rows in sheet order.
+		/// </summary>
+		public DataTable Table { get; private set; }
+
 		public SymbolTable(string theFilename, string theTableName, string theKeyField)
 		{
 			string myResult = "";
 			DataTable myTable = null;
 			Adapter.Load_DataTable(ref myResult, ref myTable, theFilename, theTableName, "SELECT * FROM " + theTableName);
 
+			Table = myTable;
 			foreach (DataRow myRow in myTable.Rows)
 			{
 				string myKey = myRow[theKeyField].ToString();
