@@ -1110,9 +1110,9 @@ namespace PelnoDex
 
             int myRecordKey = Convert.ToInt32(myOldTargetLogRecord["COL_PRIMARY_KEY"].ToString());
             string myDeleteCommandString = string.Format("DELETE FROM {0} WHERE COL_PRIMARY_KEY = {1}", theTargetLogTableName, myRecordKey);
-            // The delete command targets the old row's primary key directly, so the adapter
-            // removes exactly that record.
-            m_TargetAdapter.DeleteCommand = new OleDbCommand(myDeleteCommandString);
+            // The delete command targets the old row's primary key directly, on the target's own
+            // connection, so the adapter removes exactly that record.
+            m_TargetAdapter.DeleteCommand = new OleDbCommand(myDeleteCommandString, m_TargetAdapter.SelectCommand.Connection);
 
             // Marks the row as deleted. The database delete only happens on the adapter Update
             // below.
