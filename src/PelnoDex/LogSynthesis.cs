@@ -3631,8 +3631,8 @@ namespace PelnoDex
                 string StationId = theLogRecord["COL_STATION_CALLSIGN"].ToString();
                 string mySectionHeading = "Files";
                 // The station database is chosen per callsign through the config key
-                // "<callsign>_StationDatabase".
-                string myParameterName = string.Format("{0}_StationDatabase", StationId);
+                // "StationDatabase_<callsign>".
+                string myParameterName = string.Format("StationDatabase_{0}", StationId);
                 string myConfigFile = Globals.ConfigFile.GetParameter(mySectionHeading, myParameterName, true);
                 string myConfigFilePath = Globals.ConfigFileDirectory + myConfigFile;
 
@@ -3979,7 +3979,7 @@ namespace PelnoDex
 
         /// <summary>
         /// Checks the callsign and the ADIF option, and finds the station profile file through the
-        /// "&lt;callsign&gt;_StationDatabase" key.
+        /// "StationDatabase_&lt;callsign&gt;" key.
         /// </summary>
         private static bool Export_ADIF_ValidateArguments(ref string theResult, QSO_Options theQSO_Options, string theStationCallsign)
         {
@@ -4001,7 +4001,7 @@ namespace PelnoDex
 
             }
 
-            StationProfileConfigFilename = Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("Files", theStationCallsign + "_StationDatabase", true);
+            StationProfileConfigFilename = Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("Files", "StationDatabase_" + theStationCallsign, true);
             if (string.Empty == StationProfileConfigFilename)
             {
                 theResult += "No Station Config File Selected\r\n";
