@@ -188,8 +188,6 @@ namespace DRADAVAN
             //
             int myHelpReturnCode = Globals.HelpFile.DisplayHelp(myName, myTag, "");
             DisplayHelpError(myHelpReturnCode);
-            // 
-            DisplayStatusError();
             return;
         }
 
