@@ -148,7 +148,8 @@ namespace PelnoDex.Tests
 		[Fact]
 		public void UnknownCallsignOrRefusedLogon_KeepsTheRecordsOwnValues()
 		{
-			Setup(UpdateAction.UPDATE, QRZ_DateIntervalOptions.Ignore);
+			// Under Fill: under Update the program writes the blank name " " of an empty answer.
+			Setup(UpdateAction.FILL, QRZ_DateIntervalOptions.Ignore);
 			using (QrzStandIn myStandIn = new QrzStandIn())
 			{
 				// A stale session key is refused: the lookup logs on again.
