@@ -3542,7 +3542,7 @@ namespace PelnoDex
                 
                     string myfname = Conv.CamelCase(myQRZ_Info.m_Fname);
                     string mylname = Conv.CamelCase(myQRZ_Info.m_Name);
-                    myString = myfname + @" " + mylname;
+                    myString = (myfname + @" " + mylname).Trim();
                     // The first line is "First Last / PREFIX" only when a first or last name
                     // exists.
                     if (myfname.Length > 0 | mylname.Length > 0) myQTH_String = myString + " / " + PrimaryPrefix +"\r\n"; else myQTH_String = "";
@@ -3567,7 +3567,7 @@ namespace PelnoDex
 
                     // For DXCC code 291, QTH uses the state. For all others it uses the country.
                     if (myQRZ_Info.m_DXCC == "291") myString = myAddr2 + ", " + myState; else myString = myAddr2 + ", " + myCountry;
-                    myCandidateValue = myString;
+                    myCandidateValue = myString.Trim(' ', ',');
                     myActualValue = theLogRecord["COL_QTH"].ToString();
                     UpdateField(ref myActualValue, ref myCandidateValue, m_QSO_Options.m_QRZ_UpdateOption);
                     try
@@ -3579,7 +3579,7 @@ namespace PelnoDex
                     }
 
                     myString = myAddress;
-                    myCandidateValue = myString;
+                    myCandidateValue = myString.Trim(' ', ',', '\r', '\n');
                     myActualValue = theLogRecord["COL_ADDRESS"].ToString();
                     UpdateField(ref myActualValue, ref myCandidateValue, m_QSO_Options.m_QRZ_UpdateOption);
                     try

@@ -148,8 +148,7 @@ namespace PelnoDex.Tests
 		[Fact]
 		public void UnknownCallsignOrRefusedLogon_KeepsTheRecordsOwnValues()
 		{
-			// Under Fill: under Update the program writes the blank name " " of an empty answer.
-			Setup(UpdateAction.FILL, QRZ_DateIntervalOptions.Ignore);
+			Setup(UpdateAction.UPDATE, QRZ_DateIntervalOptions.Ignore);
 			using (QrzStandIn myStandIn = new QrzStandIn())
 			{
 				// A stale session key is refused: the lookup logs on again.
@@ -161,8 +160,10 @@ namespace PelnoDex.Tests
 
 				myRecord = Record("W1XYZ", "2024-06-01 12:00:00");
 				myRecord["COL_NAME"] = "Own Name";
+				myRecord["COL_QTH"] = "Own QTH";
+				myRecord["COL_ADDRESS"] = "Own Address";
 				Apply(ref myRecord);
-				Assert.Equal("Own Name", myRecord["COL_NAME"].ToString());
+				Assert.Equal("Own Name|Own QTH|Own Address", myRecord["COL_NAME"] + "|" + myRecord["COL_QTH"] + "|" + myRecord["COL_ADDRESS"]);
 				Assert.Equal("291", myRecord["COL_DXCC"].ToString());
 				Assert.Equal("United States", myRecord["COL_COUNTRY"].ToString());
 
