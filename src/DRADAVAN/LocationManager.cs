@@ -10,7 +10,7 @@ namespace DRADAVAN
 	/// </summary>
 	public class DXCC_DatabaseInfo
 	{
-		public string m_CountryCode = "", m_CountryPrefix = "", m_DXCCname = "", m_Continent = "", m_CQ_Zone = "", m_ITU_Zone = "";
+		public string m_CountryCode = "", m_CountryPrefix = "", m_DXCCname = "", m_Continent = "";
 	}
 
 	/// <summary>
@@ -72,8 +72,6 @@ namespace DRADAVAN
 				theInfo.m_CountryPrefix = myCandidate;
 				theInfo.m_DXCCname = myRow["Name"].ToString();
 				theInfo.m_Continent = myRow["Continent"].ToString();
-				theInfo.m_CQ_Zone = myRow["CQZone"].ToString();
-				theInfo.m_ITU_Zone = myRow["ITUZone"].ToString();
 				return AppErrorCode.APP_OK;
 			}
 

@@ -24,12 +24,12 @@ namespace PelnoDex.Tests
 			string myServer = Path.Combine(myRoot.FullName, "stubs", "qrz", "qrz_server.py");
 			m_Process = Process.Start(new ProcessStartInfo("python3", "\"" + myServer + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true });
 			Globals.ConfigFile.SetParameter("QRZ", "XML_URL", m_Process.StandardOutput.ReadLine(), true);
-			SetPassword("myPassword");
+			SetPassword("stand-in");
 		}
 
 		public void SetPassword(string thePassword)
 		{
-			Globals.ConfigFile.SetParameter("Credentials", "QRZ.USERID", "myUserID", true);
+			Globals.ConfigFile.SetParameter("Credentials", "QRZ.USERID", "N0PDX", true);
 			Globals.ConfigFile.SetParameter("Credentials", "QRZ.PASSWORD", thePassword, true);
 		}
 
