@@ -42,6 +42,32 @@ namespace PelnoDex.Tests
 		}
 
 		[Fact]
+		public void CreateSection_WritesTheReadFieldsBackInFieldOrder()
+		{
+			Fixture.ResetSettings();
+			string myFile = Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("Schema", "SchemaFile_ADIF3", true);
+			string myTableName = Globals.ConfigFile.GetParameter("Schema", "SchemaTable_ADIF3", true);
+			string myResult = "";
+			DataTable myTable = null;
+			Schema.Create_TableSchema_from_ConfigFile(ref myResult, ref myTable, myFile, myTableName, "FieldName", "DataTypeSystem", "Units", "TypeCode");
+			SymbolTable myFieldOrder = new SymbolTable(myFile, myTableName, "FieldName");
+
+			string myADIF = "<PROGRAMID:4>Test <ADIF_VER:5>3.0.4 <EOH>\r\n"
+				+ "<TIME_ON:4>1304 <CALL:4>W1AW <QSO_DATE:8>20200301 <MODE:3>SSB <EOR>\r\n<NAME:6>Jo Ann <CALL:5>K1ABC <EOR>";
+			string myWritten = "";
+			string mySection = "";
+			int myIndex = 0;
+			foreach (string myEndTag in new[] { "EOH", "EOR", "EOR" })
+			{
+				DataRow myRow = myTable.NewRow();
+				myIndex = ADIF.GetSection(ref myRow, ref mySection, ref myADIF, myEndTag, myIndex);
+				myWritten += ADIF.CreateSection(ref myRow, myEndTag, ref myFieldOrder) + "\r\n";
+			}
+			Assert.Equal("<PROGRAMID:4>Test <ADIF_VER:5>3.0.4 <EOH>\r\n"
+				+ "<CALL:4>W1AW <QSO_DATE:8>20200301 <TIME_ON:4>1304 <MODE:3>SSB <EOR>\r\n<CALL:5>K1ABC <NAME:6>Jo Ann <EOR>\r\n", myWritten);
+		}
+
+		[Fact]
 		public void GetSection_NoHeader_RecordsStillReadFromTheStart()
 		{
 			string myADIF = "<CALL:4>W1AW<EOR><CALL:3>K1A<EOR>";
