@@ -246,6 +246,37 @@ namespace PelnoDex.Tests
 				Assert.Equal(myDate, myQSO[myColumn]);
 		}
 
+		[Theory]
+		[InlineData(UpdateAction.FILL, QRZ_DateIntervalOptions.Note, "Peggy", "Alistair Penrose", "Noted")]
+		[InlineData(UpdateAction.UPDATE, QRZ_DateIntervalOptions.Ignore, "Margaret Holloway", "Alistair Penrose", "Ignored")]
+		[InlineData(UpdateAction.NEW, QRZ_DateIntervalOptions.Enforce, "Margaret Holloway", "", "Enforced")]
+		public void Qrz_FillsFromTheServiceByTheUpdateAndDateOptions(UpdateAction theUpdate, QRZ_DateIntervalOptions theDates, string theName, string theOutsideName, string theWord)
+		{
+			Fixture.ResetSettings();
+			LogSynthesis.m_QRZ_LogonResponse = null;
+			string myDirectory = Fixture.TempDirectory();
+			// G4PDX's QRZ.com record takes effect in 2010: the 2009 QSO is outside it.
+			string mySource = Write(myDirectory, "Source.adi", "<EOH><CALL:5>K4PDX <QSO_DATE:8>20240601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <NAME:5>Peggy <MY_GRIDSQUARE:4>FN31 <EOR>"
+				+ "<CALL:5>G4PDX <QSO_DATE:8>20090601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>");
+			string myTarget = Path.Combine(myDirectory, "Target.mdb");
+			QSO_Options myOptions = Options(TargetLogMergeOptions.Create);
+			myOptions.m_QRZ_UpdateOption = theUpdate;
+			myOptions.m_QRZ_DateInterval_Option = theDates;
+			using (new QrzStandIn())
+			using (LogConverter_Form myForm = Fixture.Show())
+			{
+				string myResult = Merge(myForm, myTarget, myOptions, mySource);
+				Assert.Contains("QRZ.com Update Option = " + theUpdate, myResult);
+				Assert.Contains("Date Violations will be " + theWord, myResult);
+			}
+			DataTable myTable = Read(myTarget);
+			DataRow myG4 = myTable.Rows[0], myK4 = myTable.Rows[1];
+			Assert.Equal(theName + "|Oak Ridge, TN|291|TN,Anderson|EM76", string.Join("|", new[] { "COL_NAME", "COL_QTH", "COL_DXCC", "COL_CNTY", "COL_GRIDSQUARE" }.Select(c => myK4[c])));
+			Assert.Equal(1150.74, Convert.ToDouble(myK4["COL_DISTANCE"]), 0);
+			Assert.Equal(theOutsideName, myG4["COL_NAME"]);
+			Assert.Equal(theDates == QRZ_DateIntervalOptions.Note ? "QSO Date Outside QRZ.com Effective Time Interval!" : "", myG4["COL_NOTES"]);
+		}
+
 		[Fact]
 		public void CombineButton_RefusesThenAsksForTargetAndSources()
 		{
@@ -260,6 +291,7 @@ namespace PelnoDex.Tests
 				Assert.Contains("NO Station Callsign Given", Fixture.StatusText(myForm));
 
 				Fixture.Control<TextBox>(myForm, "T_StationCallsign").Text = "K1ABC";
+				Globals.ConfigFile.SetParameter("Schema", "SchemaConfigFilename", "", true);
 				Fixture.Click(myForm, "B_CombineLogs_Click");
 				Assert.Contains("No Schema Config File Selected", myDisplay.Text);
 				Assert.Contains("ArgumentError", Fixture.StatusText(myForm));
