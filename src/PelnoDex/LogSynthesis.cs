@@ -4345,8 +4345,8 @@ namespace PelnoDex
 
         /// <summary>
         /// Maps the chosen export option to its banner text, ADIF version and the config keys for
-        /// the field order, translation and schema tables. ADX3 and unknown options return empty
-        /// names.
+        /// the field order, translation and schema tables. ADX3 names only the ADIF3 schema, which
+        /// the header row needs; unknown options return empty names.
         /// </summary>
         public static void Process_ADIF_ExportOption(ref string theResult, ref string theADIF_ExportRecord, ref string theADIF_SchemaConfigFilename, ref string theADIF_SchemaConfigTableName, ref string theFieldOrderTableFilename, ref string theFieldOrderTableName, ref string theTranslateTableFilename, ref string theTranslateTableName, ref string theADIF_Version, ref string theADIF_ModeTranslationTablename, QSO_Options theQSL_Options)
         {
@@ -4414,8 +4414,8 @@ namespace PelnoDex
                     theFieldOrderTableName = "";
                     theTranslateTableFilename = "";
                     theTranslateTableName = "";
-                    theADIF_SchemaConfigFilename = "";
-                    theADIF_SchemaConfigTableName = "";
+                    theADIF_SchemaConfigFilename = Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("ConfigFile", "SchemaFile_ADIF3", true);
+                    theADIF_SchemaConfigTableName = Globals.ConfigFile.GetParameter("ConfigFile", "SchemaTable_ADIF3", true);
                     break;
                 default:
                     theResult += theADIF_ExportRecord = string.Format("Invalid ADIF Export Option\r\n");
