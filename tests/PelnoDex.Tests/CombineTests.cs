@@ -185,13 +185,13 @@ namespace PelnoDex.Tests
 		public void StationInfo_FillsFromTheLocationInForce(UpdateAction theOption, string theCity, string theRig)
 		{
 			Fixture.ResetSettings();
-			// The station setting names a file in the settings folder; an .mdb holding a
-			// [Location$] table reads as the station workbook's Location sheet does.
-			string myStation = "StationTest_" + Guid.NewGuid().ToString("N") + ".mdb";
-			string[] myColumns = { "STATION_CALLSIGN", "OWNER_CALLSIGN", "EQ_CALL", "MY_NAME", "MY_STREET", "MY_CITY", "MY_STATE", "MY_CNTY", "MY_POSTAL_CODE", "MY_COUNTRY", "MY_GRIDSQUARE", "MY_LAT", "MY_LON", "MY_CQ_ZONE", "MY_ITU_ZONE", "MY_IOTA", "MY_RIG", "MY_SIG", "MY_SIG_INFO" };
-			Sql(Globals.ConfigFileDirectory + myStation, "CREATE TABLE [Location$] (BEGIN_DATE DATETIME, END_DATE DATETIME, " + string.Join(", ", myColumns.Select(c => c + " TEXT(50)")) + ")",
-				"INSERT INTO [Location$] (BEGIN_DATE, END_DATE, STATION_CALLSIGN, OWNER_CALLSIGN, MY_CITY, MY_CQ_ZONE, MY_RIG) VALUES (#2000-01-01#, #2020-03-01 18:00:00#, 'K1ABC', 'K1OWN', 'Old', '5', 'FT-1000')",
-				"INSERT INTO [Location$] (BEGIN_DATE, END_DATE, STATION_CALLSIGN, OWNER_CALLSIGN, MY_CITY, MY_CQ_ZONE, MY_RIG) VALUES (#2020-03-01 18:00:00#, #2100-01-01#, 'K1ABC', 'K1OWN', 'New', '4', 'FT-1000')");
+			// The station setting names a workbook in the settings folder with its Location sheet.
+			string myStation = "StationTest_" + Guid.NewGuid().ToString("N") + ".xlsx";
+			string[] myColumns = { "BEGIN_DATE", "END_DATE", "STATION_CALLSIGN", "OWNER_CALLSIGN", "EQ_CALL", "MY_NAME", "MY_STREET", "MY_CITY", "MY_STATE", "MY_CNTY", "MY_POSTAL_CODE", "MY_COUNTRY", "MY_GRIDSQUARE", "MY_LAT", "MY_LON", "MY_CQ_ZONE", "MY_ITU_ZONE", "MY_IOTA", "MY_RIG", "MY_SIG", "MY_SIG_INFO" };
+			Func<DateTime, DateTime, string, string, object[]> myRow = (b, e, c, z) => new object[] { b, e, "K1ABC", "K1OWN", "", "", "", c, "", "", "", "", "", "", "", z, "", "", "FT-1000", "", "" };
+			Fixture.WriteWorkbook(Globals.ConfigFileDirectory + myStation, "Location", myColumns,
+				myRow(new DateTime(2000, 1, 1), new DateTime(2020, 3, 1, 18, 0, 0), "Old", "5"),
+				myRow(new DateTime(2020, 3, 1, 18, 0, 0), new DateTime(2100, 1, 1), "New", "4"));
 			Globals.ConfigFile.SetParameter("Files", "StationDatabase_K1ABC", myStation, true);
 			string myDirectory = Fixture.TempDirectory();
 			string mySource = Write(myDirectory, "Source.adi", c_ADIF.Replace("<NAME:5>Hiram", "<MY_CITY:4>Mine"));

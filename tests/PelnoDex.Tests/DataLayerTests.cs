@@ -130,10 +130,10 @@ namespace PelnoDex.Tests
 		[Fact]
 		public void StationQuery_TakesTheLocationWhoseDatesHoldTheTime()
 		{
-			string myDatabase = Path.Combine(Fixture.TempDirectory(), "Station.mdb");
-			Run(myDatabase, "CREATE TABLE [Location$] (MY_CITY TEXT(50), BEGIN_DATE DATETIME, END_DATE DATETIME)",
-				"INSERT INTO [Location$] VALUES ('Old', #01-Jan-2000#, #2020-Mar-01 12:00:00#)",
-				"INSERT INTO [Location$] VALUES ('New', #2020-Mar-01 12:00:00#, #01-Jan-2100#)");
+			string myDatabase = Path.Combine(Fixture.TempDirectory(), "StationDatabase_W1AW.xlsx");
+			Fixture.WriteWorkbook(myDatabase, "Location", new[] { "MY_CITY", "BEGIN_DATE", "END_DATE" },
+				new object[] { "Old", new DateTime(2000, 1, 1), new DateTime(2020, 3, 1, 12, 0, 0) },
+				new object[] { "New", new DateTime(2020, 3, 1, 12, 0, 0), new DateTime(2100, 1, 1) });
 
 			foreach (var myCase in new[] { Tuple.Create(new DateTime(2020, 3, 1, 11, 59, 59), "Old"), Tuple.Create(new DateTime(2020, 3, 1, 12, 0, 0), "New") })
 			{

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Security;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -112,6 +115,35 @@ namespace PelnoDex.Tests
 				myControls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = theFilename;
 				myControls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
 			};
+		}
+
+		/// <summary>
+		/// Writes a one-sheet .xlsx workbook, as Excel would save the user's edits: the first row
+		/// the column names; DateTime cells carry a date format, other values are text.
+		/// </summary>
+		public static void WriteWorkbook(string theFilename, string theSheet, string[] theHeader, params object[][] theRows)
+		{
+			const string c_Main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+			const string c_Relations = "http://schemas.openxmlformats.org/package/2006/relationships";
+			const string c_Types = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/";
+			Func<object, string> myCell = v => v is DateTime
+				? "<c s=\"1\"><v>" + ((DateTime)v).ToOADate().ToString(CultureInfo.InvariantCulture) + "</v></c>"
+				: "<c t=\"inlineStr\"><is><t>" + SecurityElement.Escape(v.ToString()) + "</t></is></c>";
+			string myRows = string.Concat(new[] { theHeader.Cast<object>().ToArray() }.Concat(theRows).Select(r => "<row>" + string.Concat(r.Select(myCell)) + "</row>"));
+
+			File.Delete(theFilename);
+			using (ZipArchive myZip = ZipFile.Open(theFilename, ZipArchiveMode.Create))
+			{
+				Action<string, string> myPart = (n, t) => { using (StreamWriter w = new StreamWriter(myZip.CreateEntry(n).Open())) w.Write(t); };
+				myPart("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/>"
+					+ "<Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>"
+					+ "<Override PartName=\"/xl/styles.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml\"/></Types>");
+				myPart("_rels/.rels", "<Relationships xmlns=\"" + c_Relations + "\"><Relationship Id=\"rId1\" Type=\"" + c_Types + "officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+				myPart("xl/workbook.xml", "<workbook xmlns=\"" + c_Main + "\" xmlns:r=\"" + c_Types.TrimEnd('/') + "\"><sheets><sheet name=\"" + theSheet + "\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+				myPart("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"" + c_Relations + "\"><Relationship Id=\"rId1\" Type=\"" + c_Types + "worksheet\" Target=\"worksheets/sheet1.xml\"/><Relationship Id=\"rId2\" Type=\"" + c_Types + "styles\" Target=\"styles.xml\"/></Relationships>");
+				myPart("xl/styles.xml", "<styleSheet xmlns=\"" + c_Main + "\"><cellXfs count=\"2\"><xf numFmtId=\"0\"/><xf numFmtId=\"22\" applyNumberFormat=\"1\"/></cellXfs></styleSheet>");
+				myPart("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"" + c_Main + "\"><sheetData>" + myRows + "</sheetData></worksheet>");
+			}
 		}
 
 		/// <summary>
