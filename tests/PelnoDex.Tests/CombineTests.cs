@@ -1,4 +1,3 @@
-extern alias App;
 using System;
 using System.Data;
 using System.IO;
@@ -7,8 +6,6 @@ using System.Windows.Forms;
 using DRADAVAN;
 using PelnoDex;
 using Xunit;
-// The program's OLE DB stand-in, not System.Data's type of the same name.
-using OleDbConnection = App::System.Data.OleDb.OleDbConnection;
 
 namespace PelnoDex.Tests
 {
@@ -59,14 +56,6 @@ namespace PelnoDex.Tests
 		static string Text(LogConverter_Form theForm, string theName)
 		{
 			return theForm.Controls[theName].Text;
-		}
-
-		static void Sql(string theFilename, params string[] theSQL)
-		{
-			OleDbConnection myConnection = new OleDbConnection();
-			Assert.Equal(DatabaseError.OK, Database.Open_Connection_OLEDB(myConnection, theFilename));
-			foreach (string mySQL in theSQL) Assert.True(Schema.SQL_Command(myConnection, mySQL) >= 0, mySQL);
-			myConnection.Close();
 		}
 
 		[Fact]
@@ -144,20 +133,20 @@ namespace PelnoDex.Tests
 			string myDirectory = Fixture.TempDirectory();
 			string myHRD5 = Path.Combine(myDirectory, "HRD5.mdb");
 			LogManager.Create_EmptyLog_HRD5(myHRD5);
-			Sql(myHRD5, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_CALL, COL_BAND, COL_MODE, COL_FREQ, COL_TIME_ON, COL_STATION_CALLSIGN) VALUES ('JA1AA', '15m', 'USB', 21250000, #2021-05-01 10:00:00#, 'K1ABC')");
+			Fixture.Sql(myHRD5, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_CALL, COL_BAND, COL_MODE, COL_FREQ, COL_TIME_ON, COL_STATION_CALLSIGN) VALUES ('JA1AA', '15m', 'USB', 21250000, #2021-05-01 10:00:00#, 'K1ABC')");
 			string myN1MM = Path.Combine(myDirectory, "N1MM.mdb");
-			Sql(myN1MM, "CREATE TABLE Contest (Name TEXT(10))", "CREATE TABLE ContestInstance (ContestName TEXT(10), StartDate DATETIME, ContestNR INTEGER)",
+			Fixture.Sql(myN1MM, "CREATE TABLE Contest (Name TEXT(10))", "CREATE TABLE ContestInstance (ContestName TEXT(10), StartDate DATETIME, ContestNR INTEGER)",
 				"CREATE TABLE DXLOG (ContestNR INTEGER, TS DATETIME, Call TEXT(15), Band DOUBLE, Freq DOUBLE, Mode TEXT(6), SNT TEXT(10), RCV TEXT(15), SentNr INTEGER, NR INTEGER, Power TEXT(8), Operator TEXT(20), StationPrefix TEXT(15), Continent TEXT(2), ContestName TEXT(10))",
 				"CREATE TABLE Station (Call TEXT(20), Latitude DOUBLE, Longitude DOUBLE)",
 				"INSERT INTO Contest VALUES ('CQWWCW')", "INSERT INTO ContestInstance VALUES ('CQWWCW', #2021-11-27#, 1)",
 				"INSERT INTO DXLOG VALUES (1, #2021-11-27 01:02:03#, 'EA8AA', 28, 28025.5, 'CW', '599', '579', 7, 33, '100', 'K1ABC', 'K1ABC', 'AF', 'CQWWCW')",
 				"INSERT INTO Station VALUES ('K1ABC', 42.5, 71.25)");
 			string myDXLab = Path.Combine(myDirectory, "DXLab.mdb");
-			Sql(myDXLab, "CREATE TABLE QTHs (MYQTHID TEXT(20))",
+			Fixture.Sql(myDXLab, "CREATE TABLE QTHs (MYQTHID TEXT(20))",
 				"CREATE TABLE QSOs (MYQTHID TEXT(20), CALL TEXT(13), QSO_Begin DATETIME, QSO_End DATETIME, BAND TEXT(6), FREQ DOUBLE, MODE TEXT(8), TX_PWR TEXT(8), STATION_CALLSIGN TEXT(13), LAT TEXT(12))",
 				"INSERT INTO QTHs VALUES ('Home')", "INSERT INTO QSOs VALUES ('Home', 'VK2AA', #2022-01-02 03:04:05#, #2022-01-02 03:10:00#, '40m', 7074.0, 'FT8', '50', 'K1ABC', '-33.5')");
 			string myOther = Path.Combine(myDirectory, "Other.mdb");
-			Sql(myOther, "CREATE TABLE Contacts (Call TEXT(20))");
+			Fixture.Sql(myOther, "CREATE TABLE Contacts (Call TEXT(20))");
 			string myTarget = Path.Combine(myDirectory, "Target.mdb");
 			using (LogConverter_Form myForm = Fixture.Show())
 			{
@@ -226,7 +215,7 @@ namespace PelnoDex.Tests
 			string myDirectory = Fixture.TempDirectory();
 			string mySource = Path.Combine(myDirectory, "HRD5.mdb");
 			LogManager.Create_EmptyLog_HRD5(mySource);
-			Sql(mySource, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_CALL, COL_BAND, COL_MODE, COL_FREQ, COL_TIME_ON, COL_STATION_CALLSIGN, COL_STATE, COL_CNTY) VALUES ('W5XX', '40m', 'SSB', 7150000, #2021-05-01 10:00:00#, 'K1ABC', 'tx', 'Harris')");
+			Fixture.Sql(mySource, "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_CALL, COL_BAND, COL_MODE, COL_FREQ, COL_TIME_ON, COL_STATION_CALLSIGN, COL_STATE, COL_CNTY) VALUES ('W5XX', '40m', 'SSB', 7150000, #2021-05-01 10:00:00#, 'K1ABC', 'tx', 'Harris')");
 			string myTarget = Path.Combine(myDirectory, "Target.mdb");
 			QSO_Options myOptions = Options(TargetLogMergeOptions.Create);
 			myOptions.m_CorrectMode = myOptions.m_CorrectCounties = myOptions.m_CorrectTimeOFF = true;

@@ -1,4 +1,3 @@
-extern alias App;
 using System;
 using System.Data;
 using System.IO;
@@ -6,22 +5,12 @@ using System.Linq;
 using DRADAVAN;
 using PelnoDex;
 using Xunit;
-// The program's OLE DB stand-in, not System.Data's type of the same name.
-using OleDbConnection = App::System.Data.OleDb.OleDbConnection;
 
 namespace PelnoDex.Tests
 {
 	public class DataLayerTests
 	{
 		const string c_Table = LogSynthesis.c_HRD5_QSO_TABLE;
-
-		static void Run(string theFilename, params string[] theSQL)
-		{
-			OleDbConnection myConnection = new OleDbConnection();
-			Assert.Equal(DatabaseError.OK, Database.Open_Connection_OLEDB(myConnection, theFilename));
-			foreach (string mySQL in theSQL) Assert.True(Schema.SQL_Command(myConnection, mySQL) >= 0, mySQL);
-			myConnection.Close();
-		}
 
 		static DataTable HRD5_Schema()
 		{
@@ -62,7 +51,7 @@ namespace PelnoDex.Tests
 		public void LogType_ComesFromTheLogsTables(string theDDL, LogType theType)
 		{
 			string myLog = Path.Combine(Fixture.TempDirectory(), "Source.mdb");
-			if (theDDL != null) Run(myLog, theDDL);
+			if (theDDL != null) Fixture.Sql(myLog, theDDL);
 			Assert.Equal(theType, LogManager.Get_LogType(myLog));
 			Assert.Equal(theDDL != null, File.Exists(myLog));
 		}

@@ -1,3 +1,4 @@
+extern alias App;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,6 +11,9 @@ using System.Threading;
 using System.Windows.Forms;
 using DRADAVAN;
 using PelnoDex;
+using Xunit;
+// The program's OLE DB stand-in, not System.Data's type of the same name.
+using OleDbConnection = App::System.Data.OleDb.OleDbConnection;
 
 namespace PelnoDex.Tests
 {
@@ -78,6 +82,17 @@ namespace PelnoDex.Tests
 			string myDirectory = Path.Combine(Path.GetTempPath(), "PelnoDexTests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(myDirectory);
 			return myDirectory;
+		}
+
+		/// <summary>
+		/// Runs each statement on the log or workbook through the program's data layer.
+		/// </summary>
+		public static void Sql(string theFilename, params string[] theSQL)
+		{
+			OleDbConnection myConnection = new OleDbConnection();
+			Assert.Equal(DatabaseError.OK, Database.Open_Connection_OLEDB(myConnection, theFilename));
+			foreach (string mySQL in theSQL) Assert.True(Schema.SQL_Command(myConnection, mySQL) >= 0, mySQL);
+			myConnection.Close();
 		}
 
 		/// <summary>
