@@ -267,6 +267,25 @@ namespace PelnoDex.Tests
 		}
 
 		[Fact]
+		public void Qrz_PlacesCallsFromEveryContinentByTheShippedDXCC_Workbook()
+		{
+			Fixture.ResetSettings();
+			LogSynthesis.m_QRZ_LogonResponse = null;
+			string myDirectory = Fixture.TempDirectory();
+			string[] myCalls = { "9A2PDX", "KH6PDX", "PY2PDX", "UA9PDX", "VK2PDX", "VU2PDX", "ZS6PDX" };
+			string mySource = Write(myDirectory, "Source.adi", "<EOH>" + string.Concat(myCalls.Select(c => "<CALL:" + c.Length + ">" + c + " <QSO_DATE:8>20240601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>")));
+			string myTarget = Path.Combine(myDirectory, "Target.mdb");
+			QSO_Options myOptions = Options(TargetLogMergeOptions.Create);
+			myOptions.m_QRZ_UpdateOption = UpdateAction.FILL;
+			using (new QrzStandIn())
+			using (LogConverter_Form myForm = Fixture.Show())
+				Merge(myForm, myTarget, myOptions, mySource);
+
+			Assert.Equal(new[] { "497 Croatia EU", "110 Hawaii OC", "108 Brazil SA", "15 Asiatic Russia AS", "150 Australia OC", "324 India AS", "462 South Africa AF" },
+				Read(myTarget).Rows.Cast<DataRow>().Select(r => r["COL_DXCC"] + " " + r["COL_COUNTRY"] + " " + r["COL_CONT"]));
+		}
+
+		[Fact]
 		public void CombineButton_RefusesThenAsksForTargetAndSources()
 		{
 			Fixture.ResetSettings();
