@@ -235,29 +235,37 @@ namespace PelnoDex.Tests
 				Assert.Equal(myDate, myQSO[myColumn]);
 		}
 
+		/// <summary>
+		/// Creates a new target from one ADIF source of that text, under those QRZ.com options with
+		/// the QRZ.com stand-in running and no session yet; gives the journal text.
+		/// </summary>
+		static string MergeWithQrz(string theSourceText, UpdateAction theUpdate, QRZ_DateIntervalOptions theDates, out string theTarget)
+		{
+			Fixture.ResetSettings();
+			LogSynthesis.m_QRZ_LogonResponse = null;
+			string myDirectory = Fixture.TempDirectory();
+			string mySource = Write(myDirectory, "Source.adi", theSourceText);
+			theTarget = Path.Combine(myDirectory, "Target.mdb");
+			QSO_Options myOptions = Options(TargetLogMergeOptions.Create);
+			myOptions.m_QRZ_UpdateOption = theUpdate;
+			myOptions.m_QRZ_DateInterval_Option = theDates;
+			using (new QrzStandIn())
+			using (LogConverter_Form myForm = Fixture.Show())
+				return Merge(myForm, theTarget, myOptions, mySource);
+		}
+
 		[Theory]
 		[InlineData(UpdateAction.FILL, QRZ_DateIntervalOptions.Note, "Peggy", "Alistair Penrose", "Noted")]
 		[InlineData(UpdateAction.UPDATE, QRZ_DateIntervalOptions.Ignore, "Margaret Holloway", "Alistair Penrose", "Ignored")]
 		[InlineData(UpdateAction.NEW, QRZ_DateIntervalOptions.Enforce, "Margaret Holloway", "", "Enforced")]
 		public void Qrz_FillsFromTheServiceByTheUpdateAndDateOptions(UpdateAction theUpdate, QRZ_DateIntervalOptions theDates, string theName, string theOutsideName, string theWord)
 		{
-			Fixture.ResetSettings();
-			LogSynthesis.m_QRZ_LogonResponse = null;
-			string myDirectory = Fixture.TempDirectory();
+			string myTarget;
 			// G4PDX's QRZ.com record takes effect in 2010: the 2009 QSO is outside it.
-			string mySource = Write(myDirectory, "Source.adi", "<EOH><CALL:5>K4PDX <QSO_DATE:8>20240601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <NAME:5>Peggy <MY_GRIDSQUARE:4>FN31 <EOR>"
-				+ "<CALL:5>G4PDX <QSO_DATE:8>20090601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>");
-			string myTarget = Path.Combine(myDirectory, "Target.mdb");
-			QSO_Options myOptions = Options(TargetLogMergeOptions.Create);
-			myOptions.m_QRZ_UpdateOption = theUpdate;
-			myOptions.m_QRZ_DateInterval_Option = theDates;
-			using (new QrzStandIn())
-			using (LogConverter_Form myForm = Fixture.Show())
-			{
-				string myResult = Merge(myForm, myTarget, myOptions, mySource);
-				Assert.Contains("QRZ.com Update Option = " + theUpdate, myResult);
-				Assert.Contains("Date Violations will be " + theWord, myResult);
-			}
+			string myResult = MergeWithQrz("<EOH><CALL:5>K4PDX <QSO_DATE:8>20240601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <NAME:5>Peggy <MY_GRIDSQUARE:4>FN31 <EOR>"
+				+ "<CALL:5>G4PDX <QSO_DATE:8>20090601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>", theUpdate, theDates, out myTarget);
+			Assert.Contains("QRZ.com Update Option = " + theUpdate, myResult);
+			Assert.Contains("Date Violations will be " + theWord, myResult);
 			DataTable myTable = Read(myTarget);
 			DataRow myG4 = myTable.Rows[0], myK4 = myTable.Rows[1];
 			Assert.Equal(theName + "|Oak Ridge, TN|291|TN,Anderson|EM76", string.Join("|", new[] { "COL_NAME", "COL_QTH", "COL_DXCC", "COL_CNTY", "COL_GRIDSQUARE" }.Select(c => myK4[c])));
@@ -269,17 +277,10 @@ namespace PelnoDex.Tests
 		[Fact]
 		public void Qrz_PlacesCallsFromEveryContinentByTheShippedDXCC_Workbook()
 		{
-			Fixture.ResetSettings();
-			LogSynthesis.m_QRZ_LogonResponse = null;
-			string myDirectory = Fixture.TempDirectory();
+			string myTarget;
 			string[] myCalls = { "9A2PDX", "KH6PDX", "PY2PDX", "UA9PDX", "VK2PDX", "VU2PDX", "ZS6PDX" };
-			string mySource = Write(myDirectory, "Source.adi", "<EOH>" + string.Concat(myCalls.Select(c => "<CALL:" + c.Length + ">" + c + " <QSO_DATE:8>20240601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>")));
-			string myTarget = Path.Combine(myDirectory, "Target.mdb");
-			QSO_Options myOptions = Options(TargetLogMergeOptions.Create);
-			myOptions.m_QRZ_UpdateOption = UpdateAction.FILL;
-			using (new QrzStandIn())
-			using (LogConverter_Form myForm = Fixture.Show())
-				Merge(myForm, myTarget, myOptions, mySource);
+			MergeWithQrz("<EOH>" + string.Concat(myCalls.Select(c => "<CALL:" + c.Length + ">" + c + " <QSO_DATE:8>20240601 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>")),
+				UpdateAction.FILL, QRZ_DateIntervalOptions.Note, out myTarget);
 
 			Assert.Equal(new[] { "497 Croatia EU", "110 Hawaii OC", "108 Brazil SA", "15 Asiatic Russia AS", "150 Australia OC", "324 India AS", "462 South Africa AF" },
 				Read(myTarget).Rows.Cast<DataRow>().Select(r => r["COL_DXCC"] + " " + r["COL_COUNTRY"] + " " + r["COL_CONT"]));
