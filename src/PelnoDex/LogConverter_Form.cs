@@ -416,10 +416,10 @@ namespace PelnoDex
 			string notePad = "Notepad.exe";
 			string theJournalFilename;
 			// The journal file name is assigned inside the condition, so the same path is checked
-			// and then opened.
+			// and then opened. The path is quoted because it may contain spaces.
 			if (File.Exists(theJournalFilename = Globals.Journal.Filename))
 			{
-				Process.Start(notePad, theJournalFilename);
+				Process.Start(notePad, "\"" + theJournalFilename + "\"");
 			}
 			else
 			{

@@ -245,11 +245,12 @@ namespace PelnoDex
                 myStatus = false;
             }
 
-            // The journal is named after the target and placed next to it, for example
-            // "C:\Logs\Main - Journal - 2020-01-02 1304.log" for "C:\Logs\Main.mdb".
+            // The journal is named after the target and placed next to it with the platform's
+            // separator, for example "C:\Logs\Main - Journal - 2020-01-02 1304.log" for "C:\Logs\Main.mdb"
+            // on Windows and "/logs/Main - Journal - 2020-01-02 1304.log" for "/logs/Main.mdb" elsewhere.
             if (m_TargetLogFilename != null)
               if (m_TargetLogFilename.Length > 0)
-                Globals.Journal.Filename = string.Format("{0}\\{1} - Journal - {2:yyyy-MM-dd HHmm}.log", Path.GetDirectoryName(m_TargetLogFilename), Path.GetFileNameWithoutExtension(m_TargetLogFilename), DateTime.Now);
+                Globals.Journal.Filename = Path.Combine(Path.GetDirectoryName(m_TargetLogFilename), string.Format("{0} - Journal - {1:yyyy-MM-dd HHmm}.log", Path.GetFileNameWithoutExtension(m_TargetLogFilename), DateTime.Now));
               else
                 Globals.Journal.Filename = "";
             return myStatus;
@@ -4171,7 +4172,7 @@ namespace PelnoDex
 
             if (myStatus == true)
             {
-                theLogFilename = string.Format("{0}\\{1} - Journal - {2:yyyy-MM-dd HHmm}.log", Path.GetDirectoryName(theDatabaseFilename), Path.GetFileNameWithoutExtension(theDatabaseFilename), DateTime.Now);
+                theLogFilename = Path.Combine(Path.GetDirectoryName(theDatabaseFilename), string.Format("{0} - Journal - {1:yyyy-MM-dd HHmm}.log", Path.GetFileNameWithoutExtension(theDatabaseFilename), DateTime.Now));
             }
 
             return myStatus;

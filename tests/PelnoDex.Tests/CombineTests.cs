@@ -321,7 +321,7 @@ namespace PelnoDex.Tests
 				Assert.Contains("Source Records=2, Target Records=2, Updated=0, Added=2", myDisplay.Text);
 				Assert.Equal("Target: Target.mdb", Text(myForm, "L_Target"));
 				Assert.Equal("Journal: " + Path.GetFileName(Globals.Journal.Filename), Text(myForm, "L_Journal"));
-				Assert.StartsWith(Path.Combine(myDirectory, "Target - Journal - "), Globals.Journal.Filename.Replace('\\', '/'));
+				Assert.StartsWith(Path.Combine(myDirectory, "Target - Journal - "), Globals.Journal.Filename);
 				Assert.Equal(2, Read(myTarget).Rows.Count);
 			}
 		}

@@ -89,6 +89,7 @@ namespace PelnoDex.Tests
 				Assert.Contains("Records=4", myDisplay);
 				string myJournal = Directory.GetFiles(Path.GetDirectoryName(myLog), "Log - Journal - *.log").Single();
 				Assert.Equal(myDisplay, File.ReadAllText(myJournal));
+				Assert.Equal(myJournal, Globals.Journal.Filename);
 			}
 		}
 

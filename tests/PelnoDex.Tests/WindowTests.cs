@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DRADAVAN;
 using PelnoDex;
@@ -98,16 +99,21 @@ namespace PelnoDex.Tests
 		public void ViewJournal_OpensTheJournalOrSaysItIsMissing()
 		{
 			Fixture.ResetSettings();
+			// Two spaces: a path split at its spaces comes back from the stand-in with one.
+			string myDirectory = Directory.CreateDirectory(Path.Combine(Fixture.TempDirectory(), "Club_Logs  2026")).FullName;
+			string mySource = Path.Combine(myDirectory, "Source.adi");
+			File.WriteAllText(mySource, "<EOH><CALL:4>W1AW <QSO_DATE:8>20200301 <TIME_ON:4>1200 <BAND:3>20m <MODE:2>CW <STATION_CALLSIGN:5>K1ABC <EOR>");
 			using (LogConverter_Form myForm = Fixture.Show())
 			{
 				Fixture.Click(myForm, "B_ViewJournal_Click");
 				Assert.Contains("Journal File Does NOT Exist", Fixture.StatusText(myForm));
 
-				Globals.Journal.Filename = Path.Combine(Fixture.TempDirectory(), "Run - Journal.log");
-				Globals.Journal.Write("First line");
-				Assert.Contains("First line", File.ReadAllText(Globals.Journal.Filename));
+				Fixture.Control<TextBox>(myForm, "T_StationCallsign").Text = "K1ABC";
+				Fixture.AnswerDialogs(Fixture.FileName(Path.Combine(myDirectory, "t_unsup.mdb")), Fixture.FileName(mySource));
+				Fixture.Click(myForm, "B_CombineLogs_Click");
+				string myJournal = Directory.GetFiles(myDirectory, "t_unsup - Journal - *.log").Single();
 				Fixture.Click(myForm, "B_ViewJournal_Click");
-				Assert.Contains("Notepad.exe: " + Globals.Journal.Filename, Fixture.WaitForStub("Run - Journal.log"));
+				Assert.Contains("Notepad.exe: " + myJournal + "\n", Fixture.WaitForStub(myJournal));
 			}
 		}
 
