@@ -194,6 +194,30 @@ namespace DRADAVAN
 		}
 
 		/// <summary>
+		/// An ARRL or RAC section as its state or province, e.g. "EMA" → "MA"; a section that is a
+		/// whole state or province already bears its code and is kept (in capitals), as is any other value.
+		/// </summary>
+		public static string Convert_Section_to_State(string theValue)
+		{
+			string myValue = (theValue ?? "").Trim().ToUpperInvariant();
+			switch (myValue)
+			{
+				case "EMA": case "WMA": return "MA";
+				case "ENY": case "NLI": case "NNY": case "WNY": return "NY";
+				case "NNJ": case "SNJ": return "NJ";
+				case "EPA": case "WPA": return "PA";
+				case "MDC": return "MD";
+				case "NFL": case "SFL": case "WCF": return "FL";
+				case "NTX": case "STX": case "WTX": return "TX";
+				case "EB": case "LAX": case "ORG": case "SB": case "SCV": case "SDG": case "SF": case "SJV": case "SV": return "CA";
+				case "PAC": return "HI";
+				case "EWA": case "WWA": return "WA";
+				case "GH": case "GTA": case "ONE": case "ONN": case "ONS": return "ON";
+				default: return myValue;
+			}
+		}
+
+		/// <summary>
 		/// Signed decimal degrees as an ADIF location XDDD MM.MMM, e.g. 40.5 → "N040 30.000".
 		/// thePositiveDirection is "N" (latitude, negative is S) or "E" (longitude, negative is W).
 		/// </summary>

@@ -152,8 +152,13 @@ namespace DRADAVAN
         protected void ResetControls()
         {
             // Clears every control, not just the status strip, and then rebuilds the designer
-            // controls as new instances, so any references held to the old labels go stale.
+            // controls as new instances, so any references held to the old labels go stale. The
+            // removed controls and the old container with its tooltip are disposed.
+            Control[] myOldControls = new Control[Controls.Count];
+            Controls.CopyTo(myOldControls, 0);
             Controls.Clear();
+            foreach (Control myOldControl in myOldControls) myOldControl.Dispose();
+            if (components != null) components.Dispose();
             InitializeComponent();
             return;
         }
@@ -361,11 +366,10 @@ namespace DRADAVAN
             // 1 hundreds column, 0 ones column = 100 [hundred] + 0 [ones] = 100
             //
             Button myButton = (Button)theSender; 
-            // If the width is smaller than thePartitions, the divisor becomes 0 and this throws
-            // DivideByZeroException. A click on the right or bottom edge can also return a value
-            // of thePartitions itself, one past the last index.
-            int myXpartition = theMouseEvent.X / (myButton.Width / thePartitions);
-            int myYpartition = theMouseEvent.Y / (myButton.Height / thePartitions);
+            // The position is scaled by thePartitions before dividing by the size, so a click on
+            // the right or bottom edge still gives the last index, thePartitions - 1.
+            int myXpartition = theMouseEvent.X * thePartitions / myButton.Width;
+            int myYpartition = theMouseEvent.Y * thePartitions / myButton.Height;
             int myPartition = ((100 * myXpartition) + myYpartition);
 
             return myPartition;
@@ -378,9 +382,8 @@ namespace DRADAVAN
             // return the horizontal number under the mouse
             //
             Button myButton = (Button)theSender; 
-            // On a 100-pixel-wide button with 3 partitions the slice width is 33, so x=99 returns
-            // 3, not 2.
-            int myXpartition = theMouseEvent.X / (myButton.Width / thePartitions);
+            // On a 100-pixel-wide button with 3 partitions, x=99 returns 2, the last index.
+            int myXpartition = theMouseEvent.X * thePartitions / myButton.Width;
             return myXpartition;
         }
 
@@ -391,9 +394,8 @@ namespace DRADAVAN
             // return the vertical number under the mouse
             //
             Button myButton = (Button)theSender; 
-            // Integer division is used here, so the same edge cases apply as for the horizontal
-            // case.
-            int myYpartition = theMouseEvent.Y / (myButton.Height / thePartitions);
+            // Scaled as in the horizontal case, so the bottom edge gives the last index.
+            int myYpartition = theMouseEvent.Y * thePartitions / myButton.Height;
             return myYpartition;
         }
 
@@ -404,16 +406,16 @@ namespace DRADAVAN
             // Limit Drag Activations to Inside Control Area
             //
             Control myControl = (Control)sender;
-            // Width and Height count as inside here, so the inside area includes a one-pixel band
-            // past the last pixel. Negative coordinates appear when a drag is released outside the
-            // control while it still holds the mouse capture.
+            // The last pixel is at Width - 1 and Height - 1, so Width and Height are outside.
+            // Negative coordinates appear when a drag is released outside the control while it
+            // still holds the mouse capture.
             if (e.X < 0)
                 return false;
             else if (e.Y < 0)
                 return false;
-            else if (e.X > myControl.Width)
+            else if (e.X >= myControl.Width)
                 return false;
-            else if (e.Y > myControl.Height)
+            else if (e.Y >= myControl.Height)
                 return false;
             else
                 return true;

@@ -20,8 +20,8 @@ namespace DRADAVAN
 
 		public static string AddHttpPrefix(string theURL)
 		{
-			if (Regex.IsMatch(theURL, "http://", RegexOptions.IgnoreCase)) return theURL;
-			if (Regex.IsMatch(theURL, "https://", RegexOptions.IgnoreCase)) return theURL;
+			if (Regex.IsMatch(theURL, "^http://", RegexOptions.IgnoreCase)) return theURL;
+			if (Regex.IsMatch(theURL, "^https://", RegexOptions.IgnoreCase)) return theURL;
 
 			return "http://" + theURL;
 		}
@@ -83,8 +83,8 @@ namespace DRADAVAN
 		}
 
 		/// <summary>
-		/// Returns APP_Error_Exception on any failure, unlike HTML_Get; the body is appended
-		/// straight to the result and not stored in m_HtmlString.
+		/// Returns APP_Error_Exception on any failure, unlike HTML_Get; the body is held in
+		/// m_HtmlString, as HTML_Get holds its page, and appended to the result.
 		/// </summary>
 		public static AppErrorCode HTML_GetHttps(ref string theResultString, string theURL)
 		{
@@ -92,20 +92,21 @@ namespace DRADAVAN
 
 			theResultString = theResultString + (string.Format("URL={0}\r\n", theURL));
 
-			// A URL without a scheme throws here, outside the try, because no http prefix is
-			// added.
-			Uri httpsAddress = new Uri(theURL);
-			// Create a new 'HttpWebRequest' object to the mentioned URL.
-			WebRequest myhttpWebRequest = WebRequest.Create(httpsAddress);
-
-			// Assign the generic credentials to the web request object.
-			myhttpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
+			WebResponse myWebResponse = null;
 			try
 			{
+				// A URL without a scheme throws here, inside the try, because no http prefix is
+				// added.
+				Uri httpsAddress = new Uri(theURL);
+				// Create a new 'HttpWebRequest' object to the mentioned URL.
+				WebRequest myhttpWebRequest = WebRequest.Create(httpsAddress);
+
+				// Assign the generic credentials to the web request object.
+				myhttpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 				// Ten second limit, in milliseconds, for getting the response.
 				myhttpWebRequest.Timeout = 10000;
 				// Get the response.
-				WebResponse myWebResponse = myhttpWebRequest.GetResponse();
+				myWebResponse = myhttpWebRequest.GetResponse();
 
 				theResultString = theResultString + (string.Format("Content length is {0}\r\n", myWebResponse.ContentLength));
 				theResultString = theResultString + (string.Format("Content type is {0}\r\n", myWebResponse.ContentType));
@@ -113,11 +114,11 @@ namespace DRADAVAN
 
 				Stream receiveStream = myWebResponse.GetResponseStream();
 
-				// Read the content fully and append it to the result.
+				// Read the content fully; it becomes the held page and is appended below.
 				StreamReader sr = new StreamReader(receiveStream, System.Text.Encoding.UTF8);
 
 
-				theResultString = theResultString + (sr.ReadToEnd());
+				m_HtmlString = sr.ReadToEnd();
 
 
 				// Close the response.
@@ -126,11 +127,13 @@ namespace DRADAVAN
 			}
 			catch (Exception ex)
 			{
+				// A stream that fails midway leaves the response open; it is closed here.
+				if (myWebResponse != null) myWebResponse.Close();
 				theResultString = theResultString + (ex.Message);
 				return AppErrorCode.APP_Error_Exception;
 			}
 
-			// Appends whatever page is already held, after the freshly read body.
+			// The freshly read body is now the held page.
 			theResultString = theResultString + (m_HtmlString);
 
 			return AppErrorCode.APP_OK;
@@ -195,27 +198,28 @@ namespace DRADAVAN
 
 			theResult = theResult + (string.Format("URL={0}\r\n", m_URL));
 
-			Uri httpsAddress = new Uri(m_URL);
-			// Create a new 'HttpWebRequest' object to the mentioned URL.
-			WebRequest myhttpWebRequest = WebRequest.Create(httpsAddress);
-
-			// Assign the generic credentials to the web request object.
-			myhttpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
+			WebResponse myWebResponse = null;
 			try
 			{
+				Uri httpsAddress = new Uri(m_URL);
+				// Create a new 'HttpWebRequest' object to the mentioned URL.
+				WebRequest myhttpWebRequest = WebRequest.Create(httpsAddress);
+
+				// Assign the generic credentials to the web request object.
+				myhttpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 				myhttpWebRequest.Timeout = 10000;
 				// Get the response.
-				WebResponse myWebResponse = myhttpWebRequest.GetResponse();
+				myWebResponse = myhttpWebRequest.GetResponse();
 
 				theResult = theResult + (string.Format("Content length is {0}\r\n", myWebResponse.ContentLength));
 				theResult = theResult + (string.Format("Content type is {0}\r\n", myWebResponse.ContentType));
 
 				Stream receiveStream = myWebResponse.GetResponseStream();
 
-				// Read the content fully and append it to the result.
+				// Read the content fully; it becomes the held page and is appended below.
 				StreamReader sr = new StreamReader(receiveStream, System.Text.Encoding.UTF8);
 
-				theResult = theResult + (sr.ReadToEnd());
+				m_HtmlString = sr.ReadToEnd();
 
 				// Close the response.
 				myWebResponse.Close();
@@ -223,6 +227,7 @@ namespace DRADAVAN
 			}
 			catch (Exception ex)
 			{
+				if (myWebResponse != null) myWebResponse.Close();
 				theResult = theResult + (ex.Message);
 				return AppErrorCode.APP_Error_Exception;
 			}

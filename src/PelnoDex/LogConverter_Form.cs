@@ -525,6 +525,9 @@ namespace PelnoDex
 				myStatus = string.Format("{0} UserID and Password NOT Configured", theTitle);
 			}
 
+			// A dialog shown with ShowDialog is not disposed when it closes.
+			theLoginCredentialsDialog.Dispose();
+
 			DisplayStatusError(myStatus, myError);
 		}
 

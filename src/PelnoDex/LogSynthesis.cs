@@ -242,6 +242,7 @@ namespace PelnoDex
             {
                 if (theResult.Length <= 0) theResult = "ERROR: ";
                 else theResult += ", ";
+                theResult += "No Source Log Filename Selected";
                 myStatus = false;
             }
 
@@ -1597,7 +1598,7 @@ namespace PelnoDex
             string myADIF_IndexString = "";
             theParseIndex = DRADAVAN.ADIF.GetSection(ref myADIF_HDR_Record, ref myADIF_IndexString, ref theADIF_String, "EOH", theParseIndex);
     
-            ADIF.GetComments(ref myADIF_HDR_Record, myADIF_HDR_RecordString);
+            ADIF.GetComments(ref myADIF_HDR_Record, myADIF_IndexString);
 
             if (theParseIndex > 0)
             {
@@ -1746,8 +1747,9 @@ namespace PelnoDex
             int[] myPermutationVector = null;
             myErr = Merge_LOG_LoadSourceLog(ref theResult, theSourceLogFilename, theSourceLogType, theProgressAndRateHandler, theQuery, theTranslateTableName, ref mySourceLogDataSet, ref mySourceLogRowCount, ref myTargetLogTable, ref mySourceLogTranslateTable, ref myTranslationVector, ref myPermutationVector);
 
-            // Merge_LOG_LoadSourceLog's return value is not checked before this line, so an empty
-            // or failed load still reaches it.
+            // A failed load leaves no table; its error is returned. An empty source still goes on
+            // to the summary below.
+            if (mySourceLogDataSet.Tables.Count <= 0) return myErr;
             mySourceLogTable = mySourceLogDataSet.Tables[0];
 
             myErr = Merge_LOG_ProcessSourceLog(ref theResult, theSourceLogFilename, theSourceLogType, theProgressAndRateHandler, mySourceLogRowCount, ref myTargetLogTable, ref mySourceLogTable, ref mySourceLogTranslateTable, ref myTranslationVector, ref myPermutationVector);
@@ -1897,10 +1899,8 @@ namespace PelnoDex
 
 
 
-            // The same text is written to the journal and added to theResult a second time, so
-            // each record's message appears twice in the result.
+            // The same text is written to the journal; it is already in theResult.
             Globals.Journal.Write(myString);
-            theResult += myString;
 
 
             DateTime Now = DateTime.Now;
@@ -2579,7 +2579,7 @@ namespace PelnoDex
                 {
                     myName = theTranslationVector["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
-                    myTargetObject = ADIF.Convert_Band_MHz_to_Wavelength(mySourceObject);
+                    myTargetObject = ADIF.Convert_Section_to_State(mySourceObject);
                     myName = theTranslationVector["TargetNames"].ToString();
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
                     break;
@@ -3948,7 +3948,8 @@ namespace PelnoDex
              string myExportFileExt = Path.GetExtension(mySourceLogFilename);
             // Example: callsign K1ABC at 2020-03-01 13:04:05 UTC gives "ADIF LoTW K1ABC 2020-03-01
             // 130405z.ADI".
-            string myExportFile = string.Format("ADIF LoTW {0} {1} {2}z", theStationCallsign, myNow.ToString("yyyy-MM-dd"), myNow.ToString("HHmmss"));
+            // A portable callsign such as K1ABC/P is written K1ABC_P, so the slash makes no folder.
+            string myExportFile = string.Format("ADIF LoTW {0} {1} {2}z", theStationCallsign.Replace('/', '_'), myNow.ToString("yyyy-MM-dd"), myNow.ToString("HHmmss"));
                 my_ADIF_Filename = myExportFilePath + "\\" + myExportFile + ".ADI";
            
                 
@@ -4546,8 +4547,9 @@ namespace PelnoDex
                             int ID = Convert.ToInt32(mySourceLogRecord["COL_PRIMARY_KEY"]);
                             DateTime myNow = DateTime.UtcNow;
                             // The update is keyed by primary key, so only the row just written is
-                            // marked. The date is today's in UTC.
-                            string SqlQuery = string.Format("UPDATE TABLE_HRD_CONTACTS_V01 SET COL_LOTW_QSL_SENT='{0}', COL_LOTW_QSLSDATE=#{1}# WHERE COL_PRIMARY_KEY={2};", "Y", myNow.ToShortDateString(), ID);
+                            // marked. The date is today's in UTC, written yyyy-MM-dd so that no
+                            // culture's day and month order can swap it.
+                            string SqlQuery = string.Format("UPDATE TABLE_HRD_CONTACTS_V01 SET COL_LOTW_QSL_SENT='{0}', COL_LOTW_QSLSDATE=#{1}# WHERE COL_PRIMARY_KEY={2};", "Y", myNow.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture), ID);
                             Schema.SQL_Command(my_AOLEDB, SqlQuery);
                         }
 

@@ -147,11 +147,14 @@ namespace PelnoDex.Tests
 				"INSERT INTO QTHs VALUES ('Home')", "INSERT INTO QSOs VALUES ('Home', 'VK2AA', #2022-01-02 03:04:05#, #2022-01-02 03:10:00#, '40m', 7074.0, 'FT8', '50', 'K1ABC', '-33.5')");
 			string myOther = Path.Combine(myDirectory, "Other.mdb");
 			Fixture.Sql(myOther, "CREATE TABLE Contacts (Call TEXT(20))");
+			// An N1MM log without the tables its query joins loads nothing; the later sources still run.
+			string myBroken = Path.Combine(myDirectory, "Broken.mdb");
+			Fixture.Sql(myBroken, "CREATE TABLE DXLOG (Call TEXT(15))");
 			string myTarget = Path.Combine(myDirectory, "Target.mdb");
 			using (LogConverter_Form myForm = Fixture.Show())
 			{
-				string myResult = Merge(myForm, myTarget, Options(TargetLogMergeOptions.Create), myHRD5, myN1MM, myDXLab, myOther, Path.Combine(myDirectory, "None.adi"));
-				foreach (string myLine in new[] { "HRD5.mdb, Type HRD5", "N1MM.mdb, Type N1MM", "DXLab.mdb, Type DXLAB", "Other.mdb, Type UNKNOWN NOT Supported, NOT Processed", "Source Log Non-Existent: " + Path.Combine(myDirectory, "None.adi") })
+				string myResult = Merge(myForm, myTarget, Options(TargetLogMergeOptions.Create), myHRD5, myBroken, myN1MM, myDXLab, myOther, Path.Combine(myDirectory, "None.adi"));
+				foreach (string myLine in new[] { "HRD5.mdb, Type HRD5", "NO Data Loaded from Source Log=" + myBroken, "N1MM.mdb, Type N1MM", "DXLab.mdb, Type DXLAB", "Other.mdb, Type UNKNOWN NOT Supported, NOT Processed", "Source Log Non-Existent: " + Path.Combine(myDirectory, "None.adi") })
 					Assert.Contains(myLine, myResult);
 				Assert.Equal("Source: Other.mdb", Text(myForm, "L_Source"));
 
@@ -164,6 +167,20 @@ namespace PelnoDex.Tests
 				Assert.Equal("VK2AA|40m|7074000|FT8|DATA|50|-33.5|K1ABC", Fields(2, new[] { "COL_CALL", "COL_BAND", "COL_FREQ", "COL_MODE", "COL_USER_DEFINED_0", "COL_TX_PWR", "COL_LAT", "COL_STATION_CALLSIGN" }));
 				Assert.Equal(new DateTime(2022, 1, 2, 3, 10, 0), myTable.Rows[2]["COL_TIME_OFF"]);
 			}
+		}
+
+		[Fact]
+		public void SectionToState_GivesTheSectionsState()
+		{
+			DataTable mySource = new DataTable(), myTarget = new DataTable(), myVector = new DataTable();
+			mySource.Columns.Add("Sect");
+			myTarget.Columns.Add("COL_STATE");
+			myVector.Columns.Add("SourceNames");
+			myVector.Columns.Add("TargetNames");
+			myVector.Columns.Add("Translation");
+			DataRow mySourceRow = mySource.Rows.Add("EMA"), myTargetRow = myTarget.NewRow(), myVectorRow = myVector.Rows.Add("Sect", "COL_STATE", "Section_to_State");
+			LogSynthesis.TranslateSpecial(ref mySourceRow, ref myTargetRow, ref myVectorRow, TranslationAction.Section_to_State, 0, 0);
+			Assert.Equal("MA", myTargetRow["COL_STATE"]);
 		}
 
 		[Theory]

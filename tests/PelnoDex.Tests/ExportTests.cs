@@ -29,6 +29,7 @@ namespace PelnoDex.Tests
 			new object[] { "W3AW", "N0CALL", "FT8", "", "N", new DateTime(2020, 3, 1, 12, 0, 0) },
 			new object[] { "W4AW", "K1ABC", "FT8", "", "N", new DateTime(2020, 3, 4, 23, 55, 0) },
 			new object[] { "W5AW", "K1ABC", "CW", "", "Q", new DateTime(2020, 2, 29, 23, 59, 0) },
+			new object[] { "W6AW", "K1ABC/P", "CW", "", "Q", new DateTime(2020, 3, 2, 12, 0, 0) },
 		};
 
 		static string Log()
@@ -130,18 +131,21 @@ namespace PelnoDex.Tests
 				Fixture.Control<CheckBox>(myForm, "CK_LOTW_Queued").Checked = true;
 				// The first dialog asks for the folder through any file in it.
 				Export(myForm, "RB_ADIF_LOTW", "K1ABC", myLog, myLog);
+				// A portable callsign's slash becomes an underscore in the file name.
+				Export(myForm, "RB_ADIF_LOTW", "K1ABC/P", myLog, myLog);
 			}
 
 			string myADIF = Directory.GetFiles(myFolder, "ADIF LoTW K1ABC *z.ADI").Single();
 			Assert.Matches(@"ADIF LoTW K1ABC \d{4}-\d\d-\d\d \d{6}z\.ADI$", myADIF);
 			Assert.Equal("W2AW W5AW", Calls(File.ReadAllText(myADIF)));
+			Assert.Equal("W6AW", Calls(File.ReadAllText(Directory.GetFiles(myFolder, "ADIF LoTW K1ABC_P *z.ADI").Single())));
 
 			string myResult = "";
 			DataTable myTable = null;
 			Adapter.Load_DataTable(ref myResult, ref myTable, myLog, "", "SELECT * FROM TABLE_HRD_CONTACTS_V01");
 			foreach (DataRow myRow in myTable.Rows)
 			{
-				bool isSent = "W2AW W5AW".Contains(myRow["COL_CALL"].ToString());
+				bool isSent = "W2AW W5AW W6AW".Contains(myRow["COL_CALL"].ToString());
 				Assert.Equal(isSent ? "Y" : c_QSOs.First(q => q[0].Equals(myRow["COL_CALL"]))[4], myRow["COL_LOTW_QSL_SENT"]);
 				Assert.Equal(isSent ? (object)DateTime.UtcNow.Date : DBNull.Value, myRow["COL_LOTW_QSLSDATE"]);
 			}

@@ -126,6 +126,7 @@ namespace PelnoDex.Tests
 				Assert.Contains("Content type is text/html", myResult);
 				myResult = "";
 				Assert.Equal(AppErrorCode.APP_Error_Exception, HTML.HTML_GetHttps(ref myResult, "http://127.0.0.1:1/"));
+				Assert.Equal(AppErrorCode.APP_Error_Exception, HTML.HTML_GetHttps(ref myResult, myURL));
 
 				string myFile = Path.Combine(Fixture.TempDirectory(), "page.html");
 				myForm.Show();
