@@ -27,8 +27,8 @@ namespace DRADAVAN
 		}
 
 		/// <summary>
-		/// Fetches m_URL and appends the URL line, any error text and the page to the result; it
-		/// returns APP_OK even when the download throws.
+		/// Fetches m_URL and appends the URL line and the page to the result; when the download
+		/// throws, the error text is appended instead and APP_Error_Exception returned.
 		/// </summary>
 		public static AppErrorCode HTML_Get(ref string theResultString)
 		{
@@ -49,13 +49,14 @@ namespace DRADAVAN
 
 			try
 			{
-				// On failure m_HtmlString keeps its previous value, so the earlier page is
+				// On failure m_HtmlString keeps its previous value, but the earlier page is not
 				// appended after the error message.
 				m_HtmlString = m_WebClient.DownloadString(theURL);
 			}
 			catch (Exception ex)
 			{
 				theResultString = theResultString + (ex.Message + "\r\n");
+				return AppErrorCode.APP_Error_Exception;
 			}
 
 			theResultString = theResultString + (m_HtmlString);
@@ -83,8 +84,8 @@ namespace DRADAVAN
 		}
 
 		/// <summary>
-		/// Returns APP_Error_Exception on any failure, unlike HTML_Get; the body is held in
-		/// m_HtmlString, as HTML_Get holds its page, and appended to the result.
+		/// Returns APP_Error_Exception on any failure; the body is held in m_HtmlString, as
+		/// HTML_Get holds its page, and appended to the result.
 		/// </summary>
 		public static AppErrorCode HTML_GetHttps(ref string theResultString, string theURL)
 		{

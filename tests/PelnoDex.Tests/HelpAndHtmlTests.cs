@@ -117,6 +117,13 @@ namespace PelnoDex.Tests
 				HTML.m_URL = myURL;
 				HTML.m_ProxyServer = "";
 
+				// A failed fetch says so and does not show the page held from before.
+				HTML.m_URL = "127.0.0.1:1/";
+				myResult = "";
+				Assert.Equal(AppErrorCode.APP_Error_Exception, HTML.HTML_Get(ref myResult));
+				Assert.DoesNotContain("proxied", myResult);
+				HTML.m_URL = myURL;
+
 				myResult = "";
 				HTML.HTML_Show(ref myResult);
 				Assert.Equal("URL=" + myURL + "\r\n" + HTML.m_HtmlString, myResult);
