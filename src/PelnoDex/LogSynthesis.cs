@@ -142,7 +142,7 @@ namespace PelnoDex
             {
                 theResult += myQSL_Journal;
                 myErr = DatabaseError.DataSourceError;
-                myQSL_Journal = string.Format("{0}\r\n", myErr.ToString());
+                myQSL_Journal = string.Format("\r\n{0}\r\n", myErr.ToString());
                 theResult += myQSL_Journal;
                 return myErr;
             }
@@ -3943,8 +3943,8 @@ namespace PelnoDex
             DateTime myNow = DateTime.UtcNow;
 
             //if its an LOTW export make sure the filename is appropriate for upload
-            //by parsing the dir name and renaming the file
-            string myExportFilePath = Path.GetDirectoryName(mySourceLogFilename);
+            //by parsing the dir name of the file chosen as the ADIF target and renaming the file
+            string myExportFilePath = Path.GetDirectoryName(myTargetFilename);
              string myExportFileExt = Path.GetExtension(mySourceLogFilename);
             // Example: callsign K1ABC at 2020-03-01 13:04:05 UTC gives "ADIF LoTW K1ABC 2020-03-01
             // 130405z.ADI".
@@ -4113,7 +4113,7 @@ namespace PelnoDex
                 myDR = myOFD.ShowDialog();
                 if (myDR == System.Windows.Forms.DialogResult.OK)
                 {
-                    theADIF_Filename = myFBD.SelectedPath;
+                    theADIF_Filename = myOFD.FileName;
                 }
                 else
                 {

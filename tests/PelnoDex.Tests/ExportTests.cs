@@ -131,14 +131,16 @@ namespace PelnoDex.Tests
 				Fixture.Control<CheckBox>(myForm, "CK_LOTW_Queued").Checked = true;
 				// The first dialog asks for the folder through any file in it.
 				Export(myForm, "RB_ADIF_LOTW", "K1ABC", myLog, myLog);
-				// A portable callsign's slash becomes an underscore in the file name.
-				Export(myForm, "RB_ADIF_LOTW", "K1ABC/P", myLog, myLog);
+				// A portable callsign's slash becomes an underscore in the file name, in the folder chosen.
+				Directory.CreateDirectory(Path.Combine(myFolder, "Upload"));
+				File.WriteAllText(Path.Combine(myFolder, "Upload", "Any.txt"), "");
+				Export(myForm, "RB_ADIF_LOTW", "K1ABC/P", Path.Combine(myFolder, "Upload", "Any.txt"), myLog);
 			}
 
 			string myADIF = Directory.GetFiles(myFolder, "ADIF LoTW K1ABC *z.ADI").Single();
 			Assert.Matches(@"ADIF LoTW K1ABC \d{4}-\d\d-\d\d \d{6}z\.ADI$", myADIF);
 			Assert.Equal("W2AW W5AW", Calls(File.ReadAllText(myADIF)));
-			Assert.Equal("W6AW", Calls(File.ReadAllText(Directory.GetFiles(myFolder, "ADIF LoTW K1ABC_P *z.ADI").Single())));
+			Assert.Equal("W6AW", Calls(File.ReadAllText(Directory.GetFiles(Path.Combine(myFolder, "Upload"), "ADIF LoTW K1ABC_P *z.ADI").Single())));
 
 			string myResult = "";
 			DataTable myTable = null;
