@@ -1589,7 +1589,6 @@ namespace PelnoDex
         {
             DatabaseError myErr = DatabaseError.OK;
             String myString;
-            string myADIF_HDR_RecordString = "";
 
             // Parsing always starts at the beginning of the file.
             theParseIndex = 0;
@@ -4095,7 +4094,6 @@ namespace PelnoDex
 
             SaveFileDialog mySFD = new SaveFileDialog();
             OpenFileDialog myOFD = new OpenFileDialog();
-            FolderBrowserDialog myFBD = new FolderBrowserDialog();
             DialogResult myDR = DialogResult.Retry;
 
         
