@@ -1603,9 +1603,9 @@ namespace PelnoDex
             {
                 // Missing header fields become "?" so that the later Contains checks on
                 // m_PROGRAMID always have a non-empty string to look at.
-                string myPRograms = myADIF_HDR_Record["PROGRAMID"].ToString();
-                if (myPRograms.Length <= 0) myPRograms = "?";
-                LogSynthesis.m_PROGRAMID = myPRograms;
+                string myProgramID = myADIF_HDR_Record["PROGRAMID"].ToString();
+                if (myProgramID.Length <= 0) myProgramID = "?";
+                LogSynthesis.m_PROGRAMID = myProgramID;
 
                 string myProgramVersion = myADIF_HDR_Record["PROGRAMVERSION"].ToString();
                 if (myProgramVersion.Length <= 0) myProgramVersion = "?";
@@ -1620,7 +1620,7 @@ namespace PelnoDex
                 if (myADIF_File_CreationTime.Length <= 0) myADIF_File_CreationTime = Convert.ToString(File.GetCreationTime(theSourceLogFilename));
                 LogSynthesis.m_CREATED_TIMESTAMP = myADIF_File_CreationTime;
 
-                myString = string.Format("ADIF File Date/Time @ {0}, ADIF Version = {1}, Program ID = {2}, Program Version = {3}", myADIF_File_CreationTime, myADIF_Version, myPRograms, myProgramVersion);
+                myString = string.Format("ADIF File Date/Time @ {0}, ADIF Version = {1}, Program ID = {2}, Program Version = {3}", myADIF_File_CreationTime, myADIF_Version, myProgramID, myProgramVersion);
                 Globals.Journal.Write(myString);
                 theResult += myString + "\r\n";
                 return myErr;
@@ -2490,13 +2490,13 @@ namespace PelnoDex
                 // submode (USER_DEFINED_1). An unknown mode sets all three to "?".
                 case TranslationAction.HRD5_MODE:
                     mySourceObject = theSourceLogRecord["COL_MODE"].ToString();
-                    DataRow myVector;
+                    DataRow myHRD5_ModeTriplet;
                     if (m_ADIF2_to_ADIF3_ModeTranslationTable.Contains(mySourceObject))
                     {
-                        myVector = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
-                        myTargetObject = myVector["ADIF3_Mode"].ToString();
-                        mySourceObject = myVector["LOTW_ModeGroup"].ToString();
-                        myDate1 = myVector["ADIF3_SubMode"].ToString();
+                        myHRD5_ModeTriplet = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
+                        myTargetObject = myHRD5_ModeTriplet["ADIF3_Mode"].ToString();
+                        mySourceObject = myHRD5_ModeTriplet["LOTW_ModeGroup"].ToString();
+                        myDate1 = myHRD5_ModeTriplet["ADIF3_SubMode"].ToString();
                     }
                     else
                     {
@@ -2602,13 +2602,13 @@ namespace PelnoDex
                     {
                         myName = theTranslationVector["SourceNames"].ToString();
                         mySourceObject = theSourceLogRecord[myName].ToString();
-                        DataRow myVector1;
+                        DataRow myN1MM_ModeTriplet;
                         if (m_ADIF2_to_ADIF3_ModeTranslationTable.Contains(mySourceObject))
                         {
-                            myVector1 = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
-                            myTargetObject = myVector1["ADIF3_Mode"].ToString();
-                            mySourceObject = myVector1["LOTW_ModeGroup"].ToString();
-                            myDate1 = myVector1["ADIF3_SubMode"].ToString();
+                            myN1MM_ModeTriplet = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
+                            myTargetObject = myN1MM_ModeTriplet["ADIF3_Mode"].ToString();
+                            mySourceObject = myN1MM_ModeTriplet["LOTW_ModeGroup"].ToString();
+                            myDate1 = myN1MM_ModeTriplet["ADIF3_SubMode"].ToString();
 
                             
                         }
@@ -2662,13 +2662,13 @@ namespace PelnoDex
                     {
                         myName = theTranslationVector["SourceNames"].ToString();
                         mySourceObject = theSourceLogRecord[myName].ToString();
-                        DataRow myVector2;
+                        DataRow myDXLAB_ModeTriplet;
                         if (m_ADIF2_to_ADIF3_ModeTranslationTable.Contains(mySourceObject))
                         {
-                            myVector2 = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
-                            myTargetObject = myVector2["ADIF3_Mode"].ToString();
-                            mySourceObject = myVector2["LOTW_ModeGroup"].ToString();
-                            myDate1 = myVector2["ADIF3_SubMode"].ToString();
+                            myDXLAB_ModeTriplet = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
+                            myTargetObject = myDXLAB_ModeTriplet["ADIF3_Mode"].ToString();
+                            mySourceObject = myDXLAB_ModeTriplet["LOTW_ModeGroup"].ToString();
+                            myDate1 = myDXLAB_ModeTriplet["ADIF3_SubMode"].ToString();
                         }
                         else
                         {
@@ -3108,7 +3108,7 @@ namespace PelnoDex
             if (myList.Count > 0) StationPrefix = (string)myList[0];
 
             AppErrorCode myLocalErr;
-            AppErrorCode myErr11;
+            AppErrorCode myQRZ_Err;
             string MyError = "";
 
             DXCC_DatabaseInfo myLocalDXCC_DatabaseInfo = new DXCC_DatabaseInfo();
@@ -3117,7 +3117,7 @@ namespace PelnoDex
 
             // The logon response is passed by ref and kept in a static field, so the session
             // carries over from one record to the next.
-            myErr11 = XML.QRZ_CallsignQuery(ref m_QRZ_LogonResponse, ref m_QRZ_CallsignQueryResponse, ref m_QRZ_DXCC_QueryResponse, ref m_QRZ_BioQueryResponse, PrimaryPrefix, "", "");
+            myQRZ_Err = XML.QRZ_CallsignQuery(ref m_QRZ_LogonResponse, ref m_QRZ_CallsignQueryResponse, ref m_QRZ_DXCC_QueryResponse, ref m_QRZ_BioQueryResponse, PrimaryPrefix, "", "");
             QRZ_Info myQRZ_Info = new QRZ_Info();
 
             myQRZ_Info.GetSessionInfo(m_QRZ_LogonResponse);
@@ -3127,7 +3127,7 @@ namespace PelnoDex
 
             // Only a "Not found:" error is kept. Any other QRZ error text is cleared.
             if (MyError.Contains("Not found:"))
-                myErr11 = AppErrorCode.APP_Error_CallsignNotFound_QRZ;
+                myQRZ_Err = AppErrorCode.APP_Error_CallsignNotFound_QRZ;
             else
                 MyError = "";
 
@@ -3137,9 +3137,9 @@ namespace PelnoDex
             string myQRZ_efdate = DRADAVAN.XML.XML_GetDescendantValue(ref m_QRZ_CallsignQueryResponse, @"efdate", true);
             myQRZ_efdate = myQRZ_Info.m_Efdate;
 
-            string myXRZ_expdate = myQRZ_Info.m_Expdate;
+            string myQRZ_expdate = myQRZ_Info.m_Expdate;
 
-            string mycurrentdate = theLogRecord["COL_TIME_ON"].ToString();
+            string myQSO_TimeOn = theLogRecord["COL_TIME_ON"].ToString();
 
             string myNotes = theLogRecord["COL_NOTES"].ToString();
             if (myNotes == null) myNotes = "";
@@ -3157,18 +3157,18 @@ namespace PelnoDex
                 {
                     myErr = 0;
                     DateTime myQRZ_efdateTime = Convert.ToDateTime(myQRZ_efdate);
-                    DateTime myQRZ_expdateTime = Convert.ToDateTime(myXRZ_expdate);
-                    DateTime mycurrentdateTime = Convert.ToDateTime(mycurrentdate);
+                    DateTime myQRZ_expdateTime = Convert.ToDateTime(myQRZ_expdate);
+                    DateTime myQSO_DateTime = Convert.ToDateTime(myQSO_TimeOn);
                     
                     // The QSO must fall strictly between the effective and expiration dates. Equal
                     // to either bound counts as outside.
-                    if (mycurrentdateTime >= myQRZ_expdateTime)
+                    if (myQSO_DateTime >= myQRZ_expdateTime)
                     {
                         if (myNotes.Length <= 0) myNotes = Message;
                         else myNotes = myNotes + "\r\n" + Message;
                         myErr = 1;
                     }
-                    else if (mycurrentdateTime <= myQRZ_efdateTime)
+                    else if (myQSO_DateTime <= myQRZ_efdateTime)
                     {
                         if (myNotes.Length <= 0) myNotes = "QSO Date Outside QRZ.com Effective Time Interval!";
                         else myNotes = myNotes + "\r\n" + Message;;
@@ -4348,11 +4348,11 @@ namespace PelnoDex
         /// the field order, translation and schema tables. ADX3 names only the ADIF3 schema, which
         /// the header row needs; unknown options return empty names.
         /// </summary>
-        public static void Process_ADIF_ExportOption(ref string theResult, ref string theADIF_ExportRecord, ref string theADIF_SchemaConfigFilename, ref string theADIF_SchemaConfigTableName, ref string theFieldOrderTableFilename, ref string theFieldOrderTableName, ref string theTranslateTableFilename, ref string theTranslateTableName, ref string theADIF_Version, ref string theADIF_ModeTranslationTablename, QSO_Options theQSL_Options)
+        public static void Process_ADIF_ExportOption(ref string theResult, ref string theADIF_ExportRecord, ref string theADIF_SchemaConfigFilename, ref string theADIF_SchemaConfigTableName, ref string theFieldOrderTableFilename, ref string theFieldOrderTableName, ref string theTranslateTableFilename, ref string theTranslateTableName, ref string theADIF_Version, ref string theADIF_ModeTranslationTablename, QSO_Options theQSO_Options)
         {
             theADIF_ModeTranslationTablename = Globals.ConfigFile.GetParameter("Schema", "SchemaTranslationTable_Modes", true);
 
-            switch (theQSL_Options.m_ADIF_Option)
+            switch (theQSO_Options.m_ADIF_Option)
             {
                 case ADIF_Option.Native:
                     // The banner is both written to the file and added to the journal text.
@@ -4510,9 +4510,9 @@ namespace PelnoDex
             //-----------------------------------
             //      Connect to Target Database
             //
-            OleDbConnection my_AOLEDB = new OleDbConnection();
+            OleDbConnection myConnection = new OleDbConnection();
             // A separate connection is opened for the sent-flag updates and closed after the loop.
-            Database.Open_Connection_OLEDB(my_AOLEDB, theSourceLogFilename);
+            Database.Open_Connection_OLEDB(myConnection, theSourceLogFilename);
 
             myNumberOfSourceRecords = theSourceLogTable.Rows.Count;
             for (int myIndex = 0; myIndex < myNumberOfSourceRecords; myIndex++)
@@ -4534,7 +4534,7 @@ namespace PelnoDex
                         TranslateDataRow(ref mySourceLogRecord, ref myTargetLogRecord, ref theTranslateTable, ref theTranslationVector, ref thePermutationVector);
 
                         //--------------------------------------
-                        //      Write ADIF Rec0rd to ADIF_ExportRecord
+                        //      Write ADIF Record to ADIF_ExportRecord
                         //
                         myADIF_IndexString += ADIF.CreateSection(ref myTargetLogRecord, "EOR", ref theFieldOrderTable);
                         myADIF_IndexString += "\r\n";
@@ -4548,7 +4548,7 @@ namespace PelnoDex
                             // marked. The date is today's in UTC, written yyyy-MM-dd so that no
                             // culture's day and month order can swap it.
                             string SqlQuery = string.Format("UPDATE TABLE_HRD_CONTACTS_V01 SET COL_LOTW_QSL_SENT='{0}', COL_LOTW_QSLSDATE=#{1}# WHERE COL_PRIMARY_KEY={2};", "Y", myNow.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture), ID);
-                            Schema.SQL_Command(my_AOLEDB, SqlQuery);
+                            Schema.SQL_Command(myConnection, SqlQuery);
                         }
 
                         break;
@@ -4583,7 +4583,7 @@ namespace PelnoDex
 
             }
 
-            my_AOLEDB.Close();
+            myConnection.Close();
             return myErr;
         }
 
