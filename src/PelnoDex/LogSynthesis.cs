@@ -887,7 +887,6 @@ namespace PelnoDex
         {
             DatabaseError myErr;
             string myString = "";
-            string myQuery = "";
             string myTargetQuery = "";
             string myTargetLogTableName = "";
 
@@ -1033,7 +1032,6 @@ namespace PelnoDex
             DataRow myTargetLogRecord = m_TargetDataset.Tables[0].NewRow();
             NumberOfColumns = theSourceLogRecord.Table.Columns.Count;
 
-            DataTable mySourceTable = theSourceLogRecord.Table;
             DataTable myTargetTable = m_TargetDataset.Tables[0];
             string myTargetTable0Name = myTargetTable.TableName;
 
@@ -1781,7 +1779,6 @@ namespace PelnoDex
 
             Adapter.Load_DataSet(ref myString, ref theSourceLogDataSet, ref m_SourceAdapter, theSourceLogFilename, theQuery);
 
-            string mySourceLogTableName;
             string mySourceLogTranslationTableName;
             DataTable mySourceLogTable;
             string mySchemaTranslateFilename;
@@ -1932,7 +1929,6 @@ namespace PelnoDex
             else
             {
                 DataTable mySourceLogTable = theSourceLogRecord.Table;
-                DataTable myTargetLogTable = theTargetLogRecord.Table;
                 int myNumberOfColumns = mySourceLogTable.Columns.Count;
 
                 for (int i = 0; i < myNumberOfColumns; i++)
@@ -2174,8 +2170,6 @@ namespace PelnoDex
         {
 
             int myErr;
-            DataTable mySourceLogTable = theSourceLogRecord.Table;
-            DataTable myTargetLogTable = theTargetLogRecord.Table;
 
 
             string mySourceNames;
@@ -2206,7 +2200,6 @@ namespace PelnoDex
 
 
             const char FieldSeparator = ',';
-            const string GridSeparator = ",";
 
 
             if (theTranslationVector != null)
@@ -2882,7 +2875,6 @@ namespace PelnoDex
         {
             int myErr = 0;
 
-            DateTime myQSO_Date;
             DateTime myQSO_Time;
 
             DateTime myQSO_Date0;
@@ -2922,7 +2914,6 @@ namespace PelnoDex
         {
             int myErr = 0;
 
-            DateTime myQSO_Date;
             DateTime myQSO_Time;
 
             DateTime myQSO_Date0;
@@ -3096,8 +3087,7 @@ namespace PelnoDex
             //-------------------------
             //      Convert Callsign Into Prefixes
             //
-            ArrayList myList = new ArrayList();
-            myList = LocationManager.GetCallsignPrefixList(myLocalizationDirectory, myCall);
+            ArrayList myList = LocationManager.GetCallsignPrefixList(myLocalizationDirectory, myCall);
 
             string PrimaryPrefix = "";
             // The prefix list runs from the station prefix first to the primary prefix last.
@@ -3134,8 +3124,7 @@ namespace PelnoDex
             string myQRZ_GetKey = String.Format("Session Key: {0}", myQRZ_Info.m_Key);
             string myQRZ_GetExpire = String.Format("QRZ Expires: {0}", myQRZ_Info.m_SubExp);
 
-            string myQRZ_efdate = DRADAVAN.XML.XML_GetDescendantValue(ref m_QRZ_CallsignQueryResponse, @"efdate", true);
-            myQRZ_efdate = myQRZ_Info.m_Efdate;
+            string myQRZ_efdate = myQRZ_Info.m_Efdate;
 
             string myQRZ_expdate = myQRZ_Info.m_Expdate;
 
@@ -3272,9 +3261,6 @@ namespace PelnoDex
                     {
                     }
 
-                    myCandidateValue = myQRZ_Info.m_ZIP;
-                    string myZIP = myCandidateValue;
-                
                     myCandidateValue = myLocalDXCC_DatabaseInfo.m_DXCCname;
                     myActualValue = theLogRecord["COL_COUNTRY"].ToString();
                     UpdateField(ref myActualValue, ref myCandidateValue, m_QSO_Options.m_QRZ_UpdateOption);
@@ -3615,7 +3601,6 @@ namespace PelnoDex
 
             {
                 string myTimeOn = theLogRecord["COL_TIME_ON"].ToString();
-                string myFreq = theLogRecord["COL_FREQ"].ToString();
 
 
                 string myTimeExpression;
@@ -3944,7 +3929,6 @@ namespace PelnoDex
             //if its an LOTW export make sure the filename is appropriate for upload
             //by parsing the dir name of the file chosen as the ADIF target and renaming the file
             string myExportFilePath = Path.GetDirectoryName(myTargetFilename);
-             string myExportFileExt = Path.GetExtension(mySourceLogFilename);
             // Example: callsign K1ABC at 2020-03-01 13:04:05 UTC gives "ADIF LoTW K1ABC 2020-03-01
             // 130405z.ADI".
             // A portable callsign such as K1ABC/P is written K1ABC_P, so the slash makes no folder.
@@ -4155,11 +4139,9 @@ namespace PelnoDex
             myOFD.Filter = "";
             myOFD.Filter += "Source Log DB|*.mdb;*.accdb";
 
-            string myDatabaseDirectory;
             if (myOFD.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 theDatabaseFilename = myOFD.FileName;
-                myDatabaseDirectory = Path.GetDirectoryName(theDatabaseFilename);
             }
             else
             {
@@ -4576,8 +4558,6 @@ namespace PelnoDex
                 TimeSpan myElapsedTime = Globals.m_StopTime - Globals.m_StartTime;
                 double myElapsedMinutes = myElapsedTime.TotalMinutes;
                 double myProcessingRate = m_SourceRecordsProcessed / myElapsedMinutes;
-
-                String myRateString = string.Format("Rate: {0:F2} Records/Minute", myProcessingRate);
 
                 theProgressAndRateHandler(m_SourceRecordsProcessed, myProcessingRate);
 
