@@ -89,8 +89,6 @@ namespace DRADAVAN
 		/// </summary>
 		public static AppErrorCode HTML_GetHttps(ref string theResultString, string theURL)
 		{
-			byte[] result = new byte[60000];
-
 			theResultString = theResultString + (string.Format("URL={0}\r\n", theURL));
 
 			WebResponse myWebResponse = null;
@@ -171,14 +169,14 @@ namespace DRADAVAN
 		/// </summary>
 		public static AppErrorCode HTML_Save(ref string theResultString)
 		{
-			SaveFileDialog openFileDialog = new SaveFileDialog();
-			openFileDialog.Filter = "HTML File|*.htm;*.html;*.mht";
+			SaveFileDialog saveFileDialog = new SaveFileDialog();
+			saveFileDialog.Filter = "HTML File|*.htm;*.html;*.mht";
 
-			DialogResult theDialogResult = openFileDialog.ShowDialog();
+			DialogResult theDialogResult = saveFileDialog.ShowDialog();
 
 			if (theDialogResult == DialogResult.OK)
 			{
-				string theFilename = openFileDialog.FileName;
+				string theFilename = saveFileDialog.FileName;
 				File.WriteAllText(theFilename, m_HtmlString);
 			}
 			else
@@ -194,9 +192,6 @@ namespace DRADAVAN
 		/// </summary>
 		static AppErrorCode HTML_GetHttps(ref string theResult)
 		{
-			AppErrorCode theResultMessage = AppErrorCode.APP_OK;
-			byte[] result = new byte[60000];
-
 			theResult = theResult + (string.Format("URL={0}\r\n", m_URL));
 
 			WebResponse myWebResponse = null;
@@ -235,7 +230,7 @@ namespace DRADAVAN
 
 			theResult = theResult + (m_HtmlString);
 
-			return theResultMessage;
+			return AppErrorCode.APP_OK;
 		}
 	}
 }
