@@ -131,7 +131,7 @@ namespace PelnoDex
 		{
 			string myDisplayText;
 			string myError;
-			string mySourceLogType;
+			string myAppName;
 			DatabaseError theDatabaseError;
 			DateTime theStartDate;
 			DateTime theEndDate;
@@ -150,9 +150,9 @@ namespace PelnoDex
 			QSO_Options theQSO_Options = new QSO_Options();
 			CaptureOptions(ref theQSO_Options);
 			
-			// The source log type for export is fixed here and does not follow the target format
-			// radio buttons.
-			mySourceLogType = "PRIRENIA";
+			// The program name written into the ADIF file is fixed here and does not follow the
+			// target format radio buttons.
+			myAppName = "PRIRENIA";
 			myDisplayText = "";
 
 			myStationCallsign = T_StationCallsign.Text;
@@ -164,7 +164,7 @@ namespace PelnoDex
 			}
 			else
 			{
-				theDatabaseError = LogSynthesis.Export_ADIF(ref myDisplayText, this, theQSO_Options, new ProgressAndRateHandler(ProgressAndRate), mySourceLogType, myStationCallsign, theStartDate, theEndDate);
+				theDatabaseError = LogSynthesis.Export_ADIF(ref myDisplayText, this, theQSO_Options, new ProgressAndRateHandler(ProgressAndRate), myAppName, myStationCallsign, theStartDate, theEndDate);
 				// Any result other than OK is turned into text through
 				// Database.DatabaseError_Message. The combine path instead shows the enum name.
 				myError = (theDatabaseError == DatabaseError.OK) ? "" : Database.DatabaseError_Message(theDatabaseError);
@@ -413,13 +413,12 @@ namespace PelnoDex
 
 			DisplayFunction("View Journal", null);
 
-			string notePad = "Notepad.exe";
 			string theJournalFilename;
 			// The journal file name is assigned inside the condition, so the same path is checked
 			// and then opened. The path is quoted because it may contain spaces.
 			if (File.Exists(theJournalFilename = Globals.Journal.Filename))
 			{
-				Process.Start(notePad, "\"" + theJournalFilename + "\"");
+				Process.Start(c_Notepad, "\"" + theJournalFilename + "\"");
 			}
 			else
 			{
@@ -444,13 +443,13 @@ namespace PelnoDex
 
 		private void MSI_Test_TestVariantUpdate_Click(object sender, EventArgs e)
 		{
-			string theMyDisplayText = "";
+			string myDisplayText = "";
 
 			DisplayFunction("Test Variant Update", null);
 
-			Test.TestVariantUpdate(ref theMyDisplayText);
+			Test.TestVariantUpdate(ref myDisplayText);
 
-			T_Display.Text = theMyDisplayText;
+			T_Display.Text = myDisplayText;
 
 			DisplayStatusError(null, null);
 		}
@@ -553,7 +552,7 @@ namespace PelnoDex
 				return;
 			}
 
-			string notePad = "EXCEL.EXE";
+			string excel = "EXCEL.EXE";
 			string theStationConfigurationFilename;
 
 			string theParameter;
@@ -592,18 +591,18 @@ namespace PelnoDex
 
 			// The path is quoted so that directories or file names with spaces reach the program
 			// as one argument.
-			Process.Start(notePad, "\"" + theStationConfigurationFilename + "\"");
+			Process.Start(excel, "\"" + theStationConfigurationFilename + "\"");
 		}
 
 		private void MSI_Configure_Emissions_Click(object sender, EventArgs e)
 		{
 			DisplayFunction("Configure Emission Mode Codes", null);
 
-			string notePad = "EXCEL.EXE";
+			string excel = "EXCEL.EXE";
 			string theConfigurationFilename;
 			// The path is quoted because it may contain spaces.
 			theConfigurationFilename = "\"" + Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("Files", "EmissionDatabase", true) + "\"";
-			Process.Start(notePad, theConfigurationFilename);
+			Process.Start(excel, theConfigurationFilename);
 
 			DisplayStatusError(null, null);
 		}
@@ -612,11 +611,11 @@ namespace PelnoDex
 		{
 			DisplayFunction("Configure Frequency Bands and Designators", null);
 
-			string notePad = "EXCEL.EXE";
+			string excel = "EXCEL.EXE";
 			string theConfigurationFilename;
 			// The path is quoted because it may contain spaces.
 			theConfigurationFilename = "\"" + Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("Files", "FrequencyDatabase", true) + "\"";
-			Process.Start(notePad, theConfigurationFilename);
+			Process.Start(excel, theConfigurationFilename);
 
 			DisplayStatusError(null, null);
 		}
