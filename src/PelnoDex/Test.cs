@@ -85,16 +85,6 @@ namespace PelnoDex
         public static void TestVariantUpdate(ref String theResult)
         {
             UpdateAction myUpdateAction;
-            object myTypeObject = 0;
-            object myNewFileObject = 0;
-            object my1;
-            object my2;
-
-            string myOne = " ";
-            string myTwo = " ";
-
-            my1 = myOne;
-            my2 = myTwo;
 
             //
             // Test The Value Types (newfile, oldfile, fill, update)
