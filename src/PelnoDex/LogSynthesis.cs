@@ -1917,14 +1917,14 @@ namespace PelnoDex
         {
 
             int myErr;
-            DataRow myNoTranslationVector = null;
+            DataRow myNoTranslationEntry = null;
 
             if (theTranslateTable == null)
             {
                 myErr = CopyRecord(ref theSourceLogRecord, ref theTargetLogRecord);
                 // Indexes of -1 tell TranslateSpecial that there is no single source or target
                 // column. HRD5_MODE reads its columns by name.
-                myErr = TranslateSpecial(ref theSourceLogRecord, ref theTargetLogRecord, ref myNoTranslationVector, TranslationAction.HRD5_MODE, -1, -1);
+                myErr = TranslateSpecial(ref theSourceLogRecord, ref theTargetLogRecord, ref myNoTranslationEntry, TranslationAction.HRD5_MODE, -1, -1);
             }
             else
             {
@@ -1981,8 +1981,8 @@ namespace PelnoDex
                                 string mySourceLogColumnName = mySourceLogTable.Columns[i].ColumnName;
                                 // The translation entry for this column supplies the source and
                                 // target names that the special actions read.
-                                DataRow myTranslationVector = theTranslateTable[mySourceLogColumnName];
-                                TranslateSpecial(ref theSourceLogRecord, ref theTargetLogRecord, ref myTranslationVector, myAction, i, myTargetLogColumnIndex);
+                                DataRow myTranslationEntry = theTranslateTable[mySourceLogColumnName];
+                                TranslateSpecial(ref theSourceLogRecord, ref theTargetLogRecord, ref myTranslationEntry, myAction, i, myTargetLogColumnIndex);
                             }
 
                             break;
@@ -2163,10 +2163,10 @@ namespace PelnoDex
         }
 
         /// <summary>
-        /// Carries out one named translation. theTranslationVector is the translate table entry,
+        /// Carries out one named translation. theTranslationEntry is the translate table entry,
         /// and its SourceNames and TargetNames may be comma-separated lists.
         /// </summary>
-        public static int TranslateSpecial(ref DataRow theSourceLogRecord, ref DataRow theTargetLogRecord, ref DataRow theTranslationVector, TranslationAction theTranslationAction, int theSourceColumnIndex, int theTargetColumnIndex)
+        public static int TranslateSpecial(ref DataRow theSourceLogRecord, ref DataRow theTargetLogRecord, ref DataRow theTranslationEntry, TranslationAction theTranslationAction, int theSourceColumnIndex, int theTargetColumnIndex)
         {
 
             int myErr;
@@ -2202,15 +2202,15 @@ namespace PelnoDex
             const char FieldSeparator = ',';
 
 
-            if (theTranslationVector != null)
+            if (theTranslationEntry != null)
             {
-                mySourceNames = theTranslationVector["SourceNames"].ToString();
+                mySourceNames = theTranslationEntry["SourceNames"].ToString();
                 mySourceNamesArray = mySourceNames.Split(FieldSeparator);
             
-                myTargetNames = theTranslationVector["TargetNames"].ToString();
+                myTargetNames = theTranslationEntry["TargetNames"].ToString();
                 myTargetNamesArray = myTargetNames.Split(FieldSeparator);
 
-                myTranslation = theTranslationVector["Translation"].ToString();
+                myTranslation = theTranslationEntry["Translation"].ToString();
             }
             else
             {        
@@ -2390,8 +2390,8 @@ namespace PelnoDex
                     }
                     break;
                 case TranslationAction.Date_to_DateTime:
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     if (mySourceObject.Length > 0)
@@ -2404,10 +2404,10 @@ namespace PelnoDex
                     break;
                 case TranslationAction.MHZ_to_HZ:
 
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = ADIF.Convert_Frequency_MHz_to_Hz(mySourceObject);
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
 
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
   
@@ -2415,10 +2415,10 @@ namespace PelnoDex
 
                 case TranslationAction.ADIF_LOCATION_to_DEGREES:
 
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = ADIF.Convert_Location_ADIF_to_Degrees(mySourceObject);
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
 
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
   
@@ -2426,7 +2426,7 @@ namespace PelnoDex
 
                 case TranslationAction.ADIF_LOTW_MODE:
 
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
 
@@ -2434,7 +2434,7 @@ namespace PelnoDex
                     // as it is.
                     myTargetObject = mySourceObject == "PHONE" ? "SSB" : mySourceObject;
 
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
 
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
   
@@ -2444,11 +2444,11 @@ namespace PelnoDex
                     //------------------------------
                     //      LOTW File Has Different Semantics Than HRD5 Schema
                     //
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
 
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
                     myTargetObject = mySourceObject;
 
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
@@ -2465,11 +2465,11 @@ namespace PelnoDex
                     //---------------------------------------------------------
                     //      LOTW File Has Different Semantics Than HRD5 Schema
                     //
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
 
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
                     myTargetObject = mySourceObject;
 
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
@@ -2533,10 +2533,10 @@ namespace PelnoDex
 
                 case TranslationAction.POWER:
                     {
-                        myName = theTranslationVector["SourceNames"].ToString();
+                        myName = theTranslationEntry["SourceNames"].ToString();
                         mySourceObject = theSourceLogRecord[myName].ToString();
                         myTargetObject = ADIF.ConvertPower(mySourceObject);
-                        myName = theTranslationVector["TargetNames"].ToString();
+                        myName = theTranslationEntry["TargetNames"].ToString();
                         ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
                         break;
 
@@ -2544,10 +2544,10 @@ namespace PelnoDex
 
                 case TranslationAction.KHZ_to_HZ:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = ADIF.Convert_Frequency_KHz_to_Hz(mySourceObject);
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
                     break;
                 }
@@ -2559,20 +2559,20 @@ namespace PelnoDex
 
                 case TranslationAction.MHZ_to_Wavelength:
                 {                          
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = ADIF.Convert_Band_MHz_to_Wavelength(mySourceObject);
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
                     break;
                 }
   
                 case TranslationAction.Section_to_State:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = ADIF.Convert_Section_to_State(mySourceObject);
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
                     break;
                 }
@@ -2582,10 +2582,10 @@ namespace PelnoDex
                     //---------------------------------------------------------
                     //      N1MM File Has Different Semantics Than HRD5 Schema
                     //
-                    myName = theTranslationVector["SourceNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = ADIF.Convert_Longitude_N1MM_to_Degrees(mySourceObject);                   
-                    myName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["TargetNames"].ToString();
                     ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
                     break;
                 }
@@ -2593,7 +2593,7 @@ namespace PelnoDex
                 // Same expansion as HRD5_MODE, for the mode column named in the translation entry.
                 case TranslationAction.N1MM_MODE:
                     {
-                        myName = theTranslationVector["SourceNames"].ToString();
+                        myName = theTranslationEntry["SourceNames"].ToString();
                         mySourceObject = theSourceLogRecord[myName].ToString();
                         DataRow myN1MM_ModeTriplet;
                         if (m_ADIF2_to_ADIF3_ModeTranslationTable.Contains(mySourceObject))
@@ -2623,11 +2623,11 @@ namespace PelnoDex
                     //      DXLab File Has Different Semantics Than HRD5 Schema
                     //
                     {
-                        myName = theTranslationVector["SourceNames"].ToString();
+                        myName = theTranslationEntry["SourceNames"].ToString();
 
                         mySourceObject = theSourceLogRecord[myName].ToString();
                         myTargetObject = ADIF.Convert_Location_DXLAB_to_Degrees(mySourceObject);
-                        myName = theTranslationVector["TargetNames"].ToString();
+                        myName = theTranslationEntry["TargetNames"].ToString();
 
                         ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
 
@@ -2639,11 +2639,11 @@ namespace PelnoDex
                     //      DXLab File Has Different Semantics Than HRD5 Schema
                     //
                     {
-                        myName = theTranslationVector["SourceNames"].ToString();
+                        myName = theTranslationEntry["SourceNames"].ToString();
 
                         mySourceObject = theSourceLogRecord[myName].ToString();
                         myTargetObject = ADIF.Convert_Location_DXLAB_to_Degrees(mySourceObject);
-                        myName = theTranslationVector["TargetNames"].ToString();
+                        myName = theTranslationEntry["TargetNames"].ToString();
 
                         ConvertDataType(ref theTargetLogRecord, theTargetColumnIndex, myTargetObject);
 
@@ -2653,7 +2653,7 @@ namespace PelnoDex
                 // Same expansion as HRD5_MODE, for DXLab mode values.
                 case TranslationAction.DXLAB_MODE:
                     {
-                        myName = theTranslationVector["SourceNames"].ToString();
+                        myName = theTranslationEntry["SourceNames"].ToString();
                         mySourceObject = theSourceLogRecord[myName].ToString();
                         DataRow myDXLAB_ModeTriplet;
                         if (m_ADIF2_to_ADIF3_ModeTranslationTable.Contains(mySourceObject))
@@ -2682,8 +2682,8 @@ namespace PelnoDex
                 //
                 case TranslationAction.After:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = theTargetLogRecord[myTargetName].ToString();
@@ -2710,8 +2710,8 @@ namespace PelnoDex
                 case TranslationAction.AfterName:
                  {
 
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     mySourceObject = mySourceObject.Trim();
@@ -2735,8 +2735,8 @@ namespace PelnoDex
                 // not trimmed here.
                 case TranslationAction.Before:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = theTargetLogRecord[myTargetName].ToString();
@@ -2756,8 +2756,8 @@ namespace PelnoDex
                 // Fills the target only when it is empty and the source is not.
                 case TranslationAction.Merge:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = theTargetLogRecord[myTargetName].ToString();
@@ -2776,8 +2776,8 @@ namespace PelnoDex
                 // Replaces the target with any non-empty source.
                 case TranslationAction.Update:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = theTargetLogRecord[myTargetName].ToString();
@@ -2792,8 +2792,8 @@ namespace PelnoDex
                 // Always replaces the target, even with an empty source.
                 case TranslationAction.Copy:
                 {
-                    myName = theTranslationVector["SourceNames"].ToString();
-                    myTargetName = theTranslationVector["TargetNames"].ToString();
+                    myName = theTranslationEntry["SourceNames"].ToString();
+                    myTargetName = theTranslationEntry["TargetNames"].ToString();
 
                     mySourceObject = theSourceLogRecord[myName].ToString();
                     myTargetObject = theTargetLogRecord[myTargetName].ToString();
