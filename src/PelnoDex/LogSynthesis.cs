@@ -3874,7 +3874,7 @@ namespace PelnoDex
         /// <summary>
         /// Entry point for an ADIF export. It validates, builds the query, asks for files, then
         /// writes the file and a journal. For a LoTW export the target name is replaced with a
-        /// generated upload name in the source database's folder.
+        /// generated upload name in the folder of the file chosen in the first dialog.
         /// </summary>
         public static DatabaseError Export_ADIF(ref string theResult, LogConverter_Form theParentForm, QSO_Options theQSO_Options, ProgressAndRateHandler theProgressAndRateHandler, string theAppName, string theStationCallsign, DateTime theStartDate, DateTime theEndDate)
         {
