@@ -2191,6 +2191,8 @@ namespace PelnoDex
             string myTime1;
             string myName;
             string myTargetName;
+            string myModeGroup;
+            string mySubMode;
 
             DateTime myDateTimeON;
             DateTime myTimeON;
@@ -2488,19 +2490,19 @@ namespace PelnoDex
                     {
                         myHRD5_ModeTriplet = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
                         myTargetObject = myHRD5_ModeTriplet["ADIF3_Mode"].ToString();
-                        mySourceObject = myHRD5_ModeTriplet["LOTW_ModeGroup"].ToString();
-                        myDate1 = myHRD5_ModeTriplet["ADIF3_SubMode"].ToString();
+                        myModeGroup = myHRD5_ModeTriplet["LOTW_ModeGroup"].ToString();
+                        mySubMode = myHRD5_ModeTriplet["ADIF3_SubMode"].ToString();
                     }
                     else
                     {
                         myTargetObject = "?";
-                        mySourceObject = "?";
-                        myDate1 = "?";
+                        myModeGroup = "?";
+                        mySubMode = "?";
                     }
 
                     theTargetLogRecord["COL_MODE"] = myTargetObject;
-                    theTargetLogRecord["COL_USER_DEFINED_0"] = mySourceObject;
-                    theTargetLogRecord["COL_USER_DEFINED_1"] = myDate1;
+                    theTargetLogRecord["COL_USER_DEFINED_0"] = myModeGroup;
+                    theTargetLogRecord["COL_USER_DEFINED_1"] = mySubMode;
 
                     // Multi-line text fields get CRLF line breaks. Empty fields are left
                     // untouched.
@@ -2600,21 +2602,21 @@ namespace PelnoDex
                         {
                             myN1MM_ModeTriplet = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
                             myTargetObject = myN1MM_ModeTriplet["ADIF3_Mode"].ToString();
-                            mySourceObject = myN1MM_ModeTriplet["LOTW_ModeGroup"].ToString();
-                            myDate1 = myN1MM_ModeTriplet["ADIF3_SubMode"].ToString();
+                            myModeGroup = myN1MM_ModeTriplet["LOTW_ModeGroup"].ToString();
+                            mySubMode = myN1MM_ModeTriplet["ADIF3_SubMode"].ToString();
 
                             
                         }
                         else
                         {
                             myTargetObject = "?";
-                            mySourceObject = "?";
-                            myDate1 = "?";
+                            myModeGroup = "?";
+                            mySubMode = "?";
                         }
 
                         theTargetLogRecord["COL_MODE"] = myTargetObject;
-                        theTargetLogRecord["COL_USER_DEFINED_0"] = mySourceObject;
-                        theTargetLogRecord["COL_USER_DEFINED_1"] = myDate1;
+                        theTargetLogRecord["COL_USER_DEFINED_0"] = myModeGroup;
+                        theTargetLogRecord["COL_USER_DEFINED_1"] = mySubMode;
                         break;
                     }
 
@@ -2660,19 +2662,19 @@ namespace PelnoDex
                         {
                             myDXLAB_ModeTriplet = m_ADIF2_to_ADIF3_ModeTranslationTable[mySourceObject];
                             myTargetObject = myDXLAB_ModeTriplet["ADIF3_Mode"].ToString();
-                            mySourceObject = myDXLAB_ModeTriplet["LOTW_ModeGroup"].ToString();
-                            myDate1 = myDXLAB_ModeTriplet["ADIF3_SubMode"].ToString();
+                            myModeGroup = myDXLAB_ModeTriplet["LOTW_ModeGroup"].ToString();
+                            mySubMode = myDXLAB_ModeTriplet["ADIF3_SubMode"].ToString();
                         }
                         else
                         {
                             myTargetObject = "?";
-                            mySourceObject = "?";
-                            myDate1 = "?";
+                            myModeGroup = "?";
+                            mySubMode = "?";
                         }
 
                         theTargetLogRecord["COL_MODE"] = myTargetObject;
-                        theTargetLogRecord["COL_USER_DEFINED_0"] = mySourceObject;
-                        theTargetLogRecord["COL_USER_DEFINED_1"] = myDate1;
+                        theTargetLogRecord["COL_USER_DEFINED_0"] = myModeGroup;
+                        theTargetLogRecord["COL_USER_DEFINED_1"] = mySubMode;
                         break;
 
                     }
